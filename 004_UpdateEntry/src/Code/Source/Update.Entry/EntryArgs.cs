@@ -1,0 +1,15 @@
+namespace Update.Entry
+{
+    public class TELBEZOUpdateArgs
+    {
+    }
+
+    public class DrariniaConverterUpdateArgs
+    {
+
+    }
+
+    public class SyteZaUpdateArgs
+    {
+    }
+}

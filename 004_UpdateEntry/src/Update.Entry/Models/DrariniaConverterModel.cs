@@ -1,0 +1,8 @@
+using Update.Entry.Base;
+
+namespace Update.Entry.Models
+{
+    public class DrariniaConverterModel : ModelBase
+    {
+    }
+}

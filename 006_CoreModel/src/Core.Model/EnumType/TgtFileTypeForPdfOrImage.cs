@@ -1,0 +1,10 @@
+namespace Core.Model
+{
+    public enum TgtFileTypeForPdfOrImage
+    {
+        Auto,
+        Docx,
+        Pptx,
+        Xlsx,
+    }
+}

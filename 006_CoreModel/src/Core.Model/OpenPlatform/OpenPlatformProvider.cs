@@ -1,0 +1,7 @@
+namespace Core.Model
+{
+    public enum OpenPlatformProvider
+    {
+        DingTalk = 0x0001
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace ChatUrlClient
+{
+ public interface IAppService
+ {
+        Task<string> CreateChatUrlAsync();
+ }
+}

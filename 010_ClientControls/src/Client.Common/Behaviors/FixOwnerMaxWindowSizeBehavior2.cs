@@ -1,0 +1,90 @@
+using System;
+using System.Windows;
+using System.Windows.Interactivity;
+using Client.Common.Base;
+
+namespace Client.Controls.Behaviors
+{
+    public class FixOwnerMaxWindowSizeBehavior2: Behavior<FrameworkElement>
+    {
+        private Window ownerWindow;
+
+        protected override void OnAttached()
+        {
+            base.OnAttached();
+            var taskbarLocation = TaskBarHelper.GetTaskBarLocation();
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            ownerWindow.Loaded += OwnerWindow_Loaded;
+           
+        }
+
+        private void OwnerWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            OwnerWindow_StateChanged(null, null);
+            ownerWindow.StateChanged += OwnerWindow_StateChanged;
+        }
+
+        private System.Drawing.Size TaskbarSize;
+
+        private void OwnerWindow_StateChanged(object sender, System.EventArgs e)
+        {
+            var taskbarLocation = TaskBarHelper.GetTaskBarLocation();
+            TaskbarSize = TaskBarHelper.getCurTaskbarSize();
+            if (taskbarLocation == TaskBarLocation.BOTTOM)
+            {
+                if (ownerWindow.WindowState == WindowState.Maximized)
+                {
+                    this.AssociatedObject.VerticalAlignment = VerticalAlignment.Top;
+                    this.AssociatedObject.Height = this.ownerWindow.ActualHeight-TaskbarSize.Height;
+                }
+                else
+                {
+                    AssociatedObject.Margin = new Thickness(0);
+                }
+            }
+            else if (taskbarLocation == TaskBarLocation.TOP)
+            {
+                if (ownerWindow.WindowState == WindowState.Maximized)
+                {
+                    this.AssociatedObject.VerticalAlignment = VerticalAlignment.Bottom;
+                    this.AssociatedObject.Height = this.ownerWindow.ActualHeight - TaskbarSize.Height;
+                }
+                else
+                {
+                    AssociatedObject.Margin = new Thickness(0);
+                }
+            }
+            else if (taskbarLocation == TaskBarLocation.LEFT)
+            {
+                if (ownerWindow.WindowState == WindowState.Maximized)
+                {
+                    this.AssociatedObject.HorizontalAlignment = HorizontalAlignment.Right;
+                    this.AssociatedObject.Width = this.ownerWindow.ActualWidth - TaskbarSize.Width;
+                }
+                else
+                {
+                    AssociatedObject.Margin = new Thickness(0);
+                }
+            }
+            else
+            {
+                if (ownerWindow.WindowState == WindowState.Maximized)
+                {
+                    this.AssociatedObject.HorizontalAlignment = HorizontalAlignment.Left;
+                    this.AssociatedObject.Width = this.ownerWindow.ActualWidth - TaskbarSize.Width;
+                }
+                else
+                {
+                    AssociatedObject.Margin = new Thickness(0);
+                }
+            }
+        }
+
+        protected override void OnDetaching()
+        {
+            base.OnDetaching();
+            ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            ownerWindow.Loaded -= OwnerWindow_Loaded;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Client.Service.StaticService;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Client.Controls.View.IconControls
+{
+    /// <summary>
+    /// BiologicalMedicineLogo.xaml 的交互逻辑
+    /// </summary>
+    public partial class BiologicalMedicineLogo : Grid
+    {
+        public BiologicalMedicineLogo()
+        {
+            InitializeComponent();
+        }
+
+        private void TextBlock_Loaded(object sender, RoutedEventArgs e)
+        {
+            var textBlock = sender as FrameworkElement;
+            if (CacheService.Current.ViewProcess != CurrentViewProcess.Preceding)
+            {
+                textBlock.Visibility = Visibility.Hidden;
+                return;
+            }
+            textBlock.Visibility = CacheService.Current.IsDebug ? Visibility.Visible : Visibility.Collapsed;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Client.Controls.Controls
+{
+    public interface IKeyTipControl
+    {
+        void ExecuteKeyTip();
+    }
+
+    public enum TransType
+    {
+        UpDown,
+        LeftRight,
+    }
+}

@@ -1,0 +1,20 @@
+using Client.Modules.Components.Views;
+using Prism.Commands;
+using Prism.Modularity;
+using Prism.Regions;
+
+namespace Client.Modules.Components
+{
+    public class ComponentsModule : IModule
+    {
+        IRegionManager _regionManager;
+        public ComponentsModule(RegionManager regionManager)
+        {
+            _regionManager = regionManager;
+        }
+        public void Initialize()
+        {
+
+        }
+    }
+}
