@@ -1,4 +1,4 @@
-namespace Velvolio.xSmartTrans.Client.Basic
+namespace Client.Basic
 {
     using System.Windows;
     public partial class LangUnit : DependencyObject

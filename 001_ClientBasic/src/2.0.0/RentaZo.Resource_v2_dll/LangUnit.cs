@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 
-namespace Client
+namespace Client.Basic
 {
     public partial class LangUnit : DependencyObject
     {

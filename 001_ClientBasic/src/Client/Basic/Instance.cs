@@ -8,6 +8,10 @@ namespace Client.Basic
     /// </summary>
     public partial class LangUnit : DependencyObject
     {
+        public LangUnit()
+        {
+        }
+
         public LangUnit(Uri langUri)
         {
             Source = langUri;
