@@ -113,7 +113,7 @@ namespace Core.ClientService.Client
             MachineCode machineCode = null;
 
 
-            if (res.Type.HasFlag(UserEncryptionType.ByDongle) && res.Type.HasFlag(UserEncryptionType.ByMac))
+            if (res.Type.HasFlag(UserEncryptionType.Dongle) && res.Type.HasFlag(UserEncryptionType.MachineCode))
             {
                 try
                 {
@@ -126,11 +126,11 @@ namespace Core.ClientService.Client
                 var (hardwareCode, macAddress, computerName) = HardwareHelper.GetHardwareInformation();
                 machineCode = new MachineCode { Code = hardwareCode, ComputerName = computerName, Mac = macAddress };
             }
-            else if (res.Type.HasFlag(UserEncryptionType.ByDongle))
+            else if (res.Type.HasFlag(UserEncryptionType.Dongle))
             {
                 dongleData = Dongle.EncryptionData(res.DongleUserPassword, res.DongleToken);
             }
-            else if (res.Type.HasFlag(UserEncryptionType.ByMac))
+            else if (res.Type.HasFlag(UserEncryptionType.MachineCode))
             {
                 var (hardwareCode, macAddress, computerName) = HardwareHelper.GetHardwareInformation();
                 machineCode = new MachineCode { Code = hardwareCode, ComputerName = computerName, Mac = macAddress };
@@ -148,7 +148,7 @@ namespace Core.ClientService.Client
             Action<StepInfo<CS_MergeTranslateStep>> cb = null, Action<int> splitCount = null, Action<string> splitFileTranslated = null, CancellationToken token = default)
         {
             //splitPages:pdf拆分参数,previousPages:pdf首页参数
-            var count = await PreTranslateFileAsync(messageId, isDetectSrcLanguage, srcFullPath, tgtFileTypeForPdfOrImage, srcLanguageType, tgtLanguageType, isBilingual, isSrcBefore, engineType, isSaveDebugXlsx, translateMode, splitPages, previousPages, i => cb?.Set<CS_MergeTranslateStep>(CS_MergeTranslateStep.预翻译, i), token);
+            var count = await PreTranslateFileAsync(messageId, isDetectSrcLanguage, srcFullPath, tgtFileTypeForPdfOrImage, srcLanguageType, tgtLanguageType, isBilingual, isSrcBefore, engineType, isSaveDebugXlsx, translateMode, splitPages, previousPages, i => cb?.Set<CS_MergeTranslateStep>(CS_MergeTranslateStep.CS_PreTranslateStep, i), token);
             splitCount?.Invoke(count);
 
             var mStep = count.Get_CS_MergeTranslateStep();
@@ -166,10 +166,10 @@ namespace Core.ClientService.Client
             {
                 if (NeedMergeFile(tgtPath, count))
                 {
-                    tgtPath = await MergeFileAsync(messageId, tgtDir, i => cb?.Set(CS_MergeTranslateStep.合并翻译文件, i), token);
+                    tgtPath = await MergeFileAsync(messageId, tgtDir, i => cb?.Set(CS_MergeTranslateStep.CS_MergeFileStep, i), token);
                 }
             }
-            cb.Set(CS_MergeTranslateStep.完成, 100);
+            cb.Set(CS_MergeTranslateStep.Finish, 100);
             return tgtPath;
         }
 
@@ -195,14 +195,14 @@ namespace Core.ClientService.Client
                 {
                     tempDir = GetNewTempDir();
                     zipFullPath = Path.Combine(tempDir, "Download.zip");
-                    await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_PdfConvertStep.下载, i), token);
+                    await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_PdfConvertStep.ToClient, i), token);
                 }
             }
 
             var realTempDir = Path.Combine(tempDir, "tgt");
             ZipFile.ExtractToDirectory(zipFullPath, realTempDir);
             DirectoryHelper.CopyFolder(realTempDir, tgtDir);
-            cb?.Set(CS_PdfConvertStep.完成, 100);
+            cb?.Set(CS_PdfConvertStep.Finish, 100);
         }
 
         public static async Task ToPdfAsync(Guid messageId, string srcFullPath, string tgtDir,
@@ -222,14 +222,14 @@ namespace Core.ClientService.Client
                 {
                     tempDir = GetNewTempDir();
                     zipFullPath = Path.Combine(tempDir, "Download.zip");
-                    await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_PdfConvertStep.下载, i), token);
+                    await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_PdfConvertStep.ToClient, i), token);
                 }
             }
 
             var realTempDir = Path.Combine(tempDir, "tgt");
             ZipFile.ExtractToDirectory(zipFullPath, realTempDir);
             DirectoryHelper.CopyFolder(realTempDir, tgtDir);
-            cb?.Set(CS_PdfConvertStep.完成, 100);
+            cb?.Set(CS_PdfConvertStep.Finish, 100);
         }
 
         public static async Task ImportMemoryLibAsync(Guid messageId, long memoryLibId,
@@ -264,7 +264,7 @@ namespace Core.ClientService.Client
                 tgtFileName = fileResult.TgtFileName;
                 tempDir = GetTgtDir(fileResult.TgtFileName);
                 zipFullPath = Path.Combine(tempDir, "Download.zip");
-                await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb?.Set(CS_TranslateStep.下载, i), token);
+                await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb?.Set(CS_TranslateStep.ToClient, i), token);
             }
 
             ZipFile.ExtractToDirectory(zipFullPath, tempDir);
@@ -273,7 +273,7 @@ namespace Core.ClientService.Client
             var tmpPath = Path.Combine(tempDir, "Tgt" + Path.GetExtension(tgtFileName));
             var tgtPath = CombineInDir(tgtDir, tgtFileName).GetNotExistFilePath();
             File.Copy(tmpPath, tgtPath);
-            cb?.Set(CS_TranslateStep.完成, 100);
+            cb?.Set(CS_TranslateStep.Finish, 100);
             return tgtPath;
         }
 
@@ -340,11 +340,11 @@ namespace Core.ClientService.Client
                 tgtFileName = fileResult.TgtFileName;
                 tempDir = GetTgtDir(fileResult.TgtFileName);
                 zipFullPath = Path.Combine(tempDir, "Download.zip");
-                await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_TranslateStep.下载, i), token);
+                await DownloadAsync(fileResult.Stream, fileResult.StreamLength, zipFullPath, i => cb.Set(CS_TranslateStep.ToClient, i), token);
             }
 
             var tgtPath = await ExtractAsync(tgtDir, zipFullPath, tempDir, tgtFileName);
-            cb.Set(CS_TranslateStep.完成, 100);
+            cb.Set(CS_TranslateStep.Finish, 100);
             return tgtPath;
         }
 

@@ -158,42 +158,42 @@ namespace Client.Wpf.Shell
                 {
                     case "LE":
 
-                        CacheService.Current.DomainType = DomainType.菲律宾LE;
+                        CacheService.Current.DomainType = DomainType.LegalContract;
 
                         break;
                     case "UG":
 
-                        CacheService.Current.DomainType = DomainType.乌干达;
+                        CacheService.Current.DomainType = DomainType.Ug;
 
                         break;
                     case "BO":
 
-                        CacheService.Current.DomainType = DomainType.玻利维亚;
+                        CacheService.Current.DomainType = DomainType.Bo;
 
                         break;
                     case "FI":
 
-                        CacheService.Current.DomainType = DomainType.菲律宾Fidelity;
+                        CacheService.Current.DomainType = DomainType.Financial;
 
                         break;
                     case "IN":
 
-                        CacheService.Current.DomainType = DomainType.印度;
+                        CacheService.Current.DomainType = DomainType.InternationalProject;
 
                         break;
                     case "PA":
 
-                        CacheService.Current.DomainType = DomainType.巴拿马;
+                        CacheService.Current.DomainType = DomainType.Patent;
 
                         break;
                     case "BI":
 
-                        CacheService.Current.DomainType = DomainType.比利时;
+                        CacheService.Current.DomainType = DomainType.BiologicalMedicine;
 
                         break;
 
                     default:
-                        CacheService.Current.DomainType = DomainType.上海总厂;
+                        CacheService.Current.DomainType = DomainType.Normal;
                         break;
                 }
             }
@@ -201,8 +201,8 @@ namespace Client.Wpf.Shell
 
         private void InitDefine()
         {//设置默认
-            CacheService.Current.DomainType = DomainType.上海总厂;
-            CacheService.Current.DomainType = DomainType.菲律宾LE;
+            CacheService.Current.DomainType = DomainType.Normal;
+            CacheService.Current.DomainType = DomainType.LegalContract;
 
         }
 

@@ -1354,7 +1354,7 @@ namespace Client.Service.WcfService
       List<MenuInfo> result = allMenus;
       switch (para)
       {
-        case DomainType.VI:
+        case DomainType.Ug:
           if (allMenus.FirstOrDefault((MenuInfo t) => t.Tag.ToString() == "langsetting") != null)
           {
             allMenus.Remove(allMenus.FirstOrDefault((MenuInfo t) => t.Tag.ToString() == "langsetting"));
@@ -1362,7 +1362,7 @@ namespace Client.Service.WcfService
 
           result = allMenus;
           break;
-        case DomainType.HR:
+        case DomainType.Bo:
           if (allMenus.FirstOrDefault((MenuInfo t) => t.Tag.ToString() == "langsetting") != null)
           {
             allMenus.Remove(allMenus.FirstOrDefault((MenuInfo t) => t.Tag.ToString() == "langsetting"));
@@ -1383,12 +1383,12 @@ namespace Client.Service.WcfService
       List<FlagInfo> result = allFlags;
       switch (para)
       {
-        case DomainType.VI:
+        case DomainType.Ug:
           result = (from t in allFlags
                     where t.LangCode == "zs" || (t.LangCode == "ug" && t.LangCode != "undefined")
                     select t).ToList();
           break;
-        case DomainType.HR:
+        case DomainType.Bo:
           result = (from t in allFlags
                     where t.LangCode == "zs" || (t.LangCode == "bo" && t.LangCode != "undefined")
                     select t).ToList();
@@ -2266,7 +2266,7 @@ namespace Client.Service.WcfService
                 {
                     ImgPath = "/Client.Common;component/Images/Common/word.png",
                     Name = "Word",
-                    FileType = FileType.Doc
+                    FileType = FileType.Docx
                 },
                 new FileTypeVModel
                 {
@@ -2278,13 +2278,13 @@ namespace Client.Service.WcfService
                 {
                     ImgPath = "/Client.Common;component/Images/Common/excel.png",
                     Name = "Excel",
-                    FileType = FileType.Xls
+                    FileType = FileType.Xlsx
                 },
                 new FileTypeVModel
                 {
                     ImgPath = "/Client.Common;component/Images/Common/ppt.png",
                     Name = "PPT",
-                    FileType = FileType.Ppt
+                    FileType = FileType.Pptx
                 },
                 new FileTypeVModel
                 {
@@ -2302,7 +2302,7 @@ namespace Client.Service.WcfService
                 {
                     ImgPath = "/Client.Common;component/Images/Common/image.png",
                     Name = "Image",
-                    FileType = FileType.Img
+                    FileType = FileType.Image
                 }
             };
       models.FirstOrDefault().Tag = "Left";

@@ -1380,7 +1380,7 @@ namespace Client.Modules.Components.ViewModels
                         isSrcBefore = userConfiguration.DoubleLang == DoubleLangEnum.Bilingual,
                         isSaveDebugXlsx = CacheService.Current.IsDebug,
                         isPreview = CacheService.Current.IsPreView,
-                        translateMode = CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.MT ? Core.Model.TranslateMode.MT : Core.Model.TranslateMode.SMT,
+                        translateMode = CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.MT ? Core.Model.TranslateMode.OptimizeSpeed : Core.Model.TranslateMode.OptimizeQuality,
                     };
 
                     Log.Info("Start Export File ->" + fileId);

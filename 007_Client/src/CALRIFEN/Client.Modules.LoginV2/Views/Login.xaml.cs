@@ -1250,7 +1250,7 @@ namespace Client.Modules.LoginV2.Views
                     return;
                 }
                 var isShift = Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift);
-                CacheService.Current.TranslateSelectFileType = TgtFileTypeForPdfOrImage.None;
+                CacheService.Current.TranslateSelectFileType = TgtFileTypeForPdfOrImage.Auto;
                 CacheService.Current.IsPDF = System.IO.Path.GetExtension(shortFileName).ToLower() == ".pdf";
                 CacheService.Current.IsIMG = isImage(System.IO.Path.GetExtension(shortFileName));
                 var isCanSplit = canSplit(System.IO.Path.GetExtension(shortFileName));

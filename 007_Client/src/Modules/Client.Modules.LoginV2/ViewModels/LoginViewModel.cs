@@ -53,7 +53,7 @@ namespace Client.Modules.LoginV2.ViewModels
 
             ClientLoginResult loginret = await AsyncExtessions.ExecuteRequestAsync<ClientLoginResult>(
                 this,
-                ClientManager.LoginAsync(user.UserName, user.Password, LoginApp.Client, CacheService.Current.DomainType, uiLang.Split('-')[0]),
+                ClientManager.LoginAsync(user.UserName, user.Password, LoginApp.TELBEZO, CacheService.Current.DomainType, uiLang.Split('-')[0]),
                 () =>
                 {
                     this.LoginFailed();

@@ -666,9 +666,9 @@ namespace Client.Modules.LoginV2.ViewModels
         {
             LeftFlag = FlagLists.FirstOrDefault(T => T.IsSourceLang);
             RightFlag = FlagLists.FirstOrDefault(T => T.IsTargetLang);
-            if (StaticService.CacheService.Current.DomainType == DomainType.UG
+            if (StaticService.CacheService.Current.DomainType == DomainType.Ug
                 ||
-                StaticService.CacheService.Current.DomainType == DomainType.BO)
+                StaticService.CacheService.Current.DomainType == DomainType.Bo)
             {
                 RightFlag.Index = LeftFlag.Index = -1;
                 HandleSepicalFlag(RightFlag);
