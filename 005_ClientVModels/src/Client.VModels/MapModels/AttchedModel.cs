@@ -1,0 +1,8 @@
+namespace Client.MapModels
+{
+    public class AttchedModel
+    {
+        public string Name { get; set; }
+        public AttchedType AttchedType { get; set; }
+    }
+}

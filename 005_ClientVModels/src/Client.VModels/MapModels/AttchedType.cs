@@ -1,0 +1,11 @@
+namespace Client.MapModels
+{
+    /// <summary>
+    /// 装饰：雪花、太阳
+    /// </summary>
+    public enum AttchedType
+    {
+        Snow,
+        F
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Mvvm;
+
+namespace Client.MapModels
+{
+    public class LanguageModelVModel : BindableBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Client.MapModels
+{
+    public enum NotifyType
+    {
+        Start
+    }
+}

@@ -1,0 +1,9 @@
+namespace Client.EntityModels.Login
+{
+    public class ProcessInfo
+    {
+        public int ID { get; set; }
+        public string DominType { get; set; }
+        public string ExtendInfo { get; set; }
+    }
+}
