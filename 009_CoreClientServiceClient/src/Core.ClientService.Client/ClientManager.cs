@@ -272,6 +272,7 @@ namespace Core.ClientService.Client
 
             var tmpPath = Path.Combine(tempDir, "Tgt" + Path.GetExtension(tgtFileName));
             var tgtPath = CombineInDir(tgtDir, tgtFileName).GetNotExistFilePath();
+            Directory.CreateDirectory(Path.GetDirectoryName(tgtPath));
             File.Copy(tmpPath, tgtPath);
             cb?.Set(CS_TranslateStep.Finish, 100);
             return tgtPath;
