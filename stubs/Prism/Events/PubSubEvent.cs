@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 
@@ -113,6 +114,15 @@ namespace Prism.Events
             public ThreadOption ThreadOption;
             public SubscriptionToken Token;
 
+            /// <summary>Kept apart so publishing on other threads needs no WPF assembly.</summary>
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private static void OnUIThread(Action<TPayload> action, TPayload payload)
+            {
+                var dispatcher = Application.Current?.Dispatcher;
+                if (dispatcher != null) dispatcher.BeginInvoke(action, payload);
+                else action(payload);
+            }
+
             /// <summary>What publishing runs for this subscriber, or null once its action or filter has been collected.</summary>
             public Action<TPayload> GetExecution()
             {
@@ -125,9 +135,7 @@ namespace Prism.Events
                     switch (ThreadOption)
                     {
                         case ThreadOption.UIThread:
-                            var dispatcher = Application.Current?.Dispatcher;
-                            if (dispatcher != null) dispatcher.BeginInvoke(action, payload);
-                            else action(payload);
+                            OnUIThread(action, payload);
                             break;
                         case ThreadOption.BackgroundThread:
                             Task.Run(() => action(payload));

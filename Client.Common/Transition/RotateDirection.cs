@@ -1,0 +1,13 @@
+namespace Client.Common.Transition
+{
+    /// <summary>
+    /// 内容切换的方向
+    /// </summary>
+    public enum RotateDirection
+    {
+        LEFT,
+        RIGHT,
+        DOWN,
+        NONE
+    }
+}
