@@ -289,18 +289,20 @@ namespace TranslationServer
             return FileJobs.Packed(name, "Tgt" + fileLib.Extension, FileJobs.Content(fileLib, param.IsBilingual, param.IsSrcBefore));
         }
 
-        public async Task<FileResult> PdfConvertAsync(PdfConvertParam param, Stream stream, Action<StepInfo> cb, CancellationToken token)
-        {
-            await Locked(user => user);
-            cb(new StepInfo { Name = CS_PdfConvertStep.TS_PdfConvertStep, Percent = 100 });
-            return FileJobs.Packed(param.FileName, param.FileName, FileJobs.ReadAll(stream));
-        }
+        public Task<FileResult> PdfConvertAsync(PdfConvertParam param, Stream stream, Action<StepInfo> cb, CancellationToken token) =>
+            ConvertedBackAsync(param.FileName, stream, cb);
 
-        public async Task<FileResult> ToPdfAsync(ToPdfParam param, Stream stream, Action<StepInfo> cb, CancellationToken token)
+        public Task<FileResult> ToPdfAsync(ToPdfParam param, Stream stream, Action<StepInfo> cb, CancellationToken token) =>
+            ConvertedBackAsync(param.FileName, stream, cb);
+
+        /// <summary>
+        /// A conversion job: the file comes back unchanged, packed as the client unpacks it.
+        /// </summary>
+        private async Task<FileResult> ConvertedBackAsync(string fileName, Stream stream, Action<StepInfo> cb)
         {
             await Locked(user => user);
             cb(new StepInfo { Name = CS_PdfConvertStep.TS_PdfConvertStep, Percent = 100 });
-            return FileJobs.Packed(param.FileName, param.FileName, FileJobs.ReadAll(stream));
+            return FileJobs.Packed(fileName, fileName, FileJobs.ReadAll(stream));
         }
 
         private Job Job(Guid messageId) =>
