@@ -69,11 +69,11 @@ namespace TranslationServer
 
         internal readonly List<Domain> Domains = new List<Domain>
         {
-            new Domain { Id = 1, Content = "通用", Depth = 0, Domains = new List<Domain>() },
-            new Domain { Id = 2, Content = "金融", Depth = 0, Domains = new List<Domain>() },
-            new Domain { Id = 3, Content = "法律合同", Depth = 0, Domains = new List<Domain>() },
-            new Domain { Id = 4, Content = "生物医药", Depth = 0, Domains = new List<Domain>() },
-            new Domain { Id = 5, Content = "专利", Depth = 0, Domains = new List<Domain>() },
+            new Domain { Id = 1, Content = "通用", Depth = 0 },
+            new Domain { Id = 2, Content = "金融", Depth = 0 },
+            new Domain { Id = 3, Content = "法律合同", Depth = 0 },
+            new Domain { Id = 4, Content = "生物医药", Depth = 0 },
+            new Domain { Id = 5, Content = "专利", Depth = 0 },
         };
 
         public void AddUser(User user) => Users[user.Name] = user;

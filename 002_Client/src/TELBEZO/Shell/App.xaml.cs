@@ -424,7 +424,7 @@ namespace Client.Wpf.Shell
         public async void UpdateAction()
         {
 
-            var _updateViewModel = new { ServerIP = GetConfig<string>("ServerIP"), UpdatePort = GetConfig<int>("UpdatePort"), Version = Assembly.GetExecutingAssembly().GetName().Version, UpdateType = UpdateType.Client, Tag = CacheService.Current.DomainType.ToString() };
+            var _updateViewModel = new { ServerIP = GetConfig<string>("ServerIP"), UpdatePort = GetConfig<int>("UpdatePort"), Version = Assembly.GetExecutingAssembly().GetName().Version, UpdateType = UpdateType.TELBEZO, Tag = CacheService.Current.DomainType.ToString() };
             var para = new UpdateEntryParas
             {
                 Port = _updateViewModel.UpdatePort,
@@ -757,7 +757,7 @@ namespace Client.Wpf.Shell
             Log.Info("ClientManager_DisConnected" );
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
-                if (CacheService.Current.ViewProcess == CurrentViewProcess.Main)
+                if (CacheService.Current.ViewProcess == CurrentViewProcess.FloatWindow)
                 {
                     MessageBase.ConfirmCustom(LanguageManager.Lang.StringError_AccountLoginedOnOtherPlace ?? "", () =>
                     {

@@ -8,9 +8,7 @@ using Client.EntityModels.Menu;
 using Client.MapModels;
 using Client.Service.StaticService;
 using Core.ClientService.Client;
-using Core.ClientService.Contract;
 using Core.ClientService.Model;
-using Core.ClientService.RealTime;
 using Core.Model;
 using Lib.Log;
 using System;
@@ -65,7 +63,7 @@ namespace Client.Service.WcfService
       {
         Version = "",
         ShowAdorner = false,
-        TranslateMode = TranslateMode.Normal
+        TranslateMode = StaticService.TranslateMode.normalmode
       };
     }
 
@@ -97,7 +95,7 @@ namespace Client.Service.WcfService
       n.AddRange(sketchTheme);
       s.AddRange(normalTheme);
       s.AddRange(commonTheme);
-      if (CountryBase.CountryRegion == CountryRegion.CN)
+      if (CountryBase.CountryRegion == CountryRegion.China)
       {
         n.Insert(0, "SyteZa");
         s.Insert(0, "SyteZa");
@@ -668,7 +666,7 @@ namespace Client.Service.WcfService
       return null;
     }
 
-    public void SaveTranslateMode(UserConfigurationVModel useConfig, TranslateMode TranslateMode)
+    public void SaveTranslateMode(UserConfigurationVModel useConfig, StaticService.TranslateMode TranslateMode)
     {
       object JsonObj = JsonHelper.DeserializeAnonymousType(useConfig.ExtendInfo, GetUserExtendInfoDefine());
       var xx = new
@@ -825,7 +823,7 @@ namespace Client.Service.WcfService
       string chatAddress = ConfigurationManager.AppSettings["ChatAddress"];
       try
       {
-        if (CountryBase.CountryRegion == CountryRegion.CN)
+        if (CountryBase.CountryRegion == CountryRegion.China)
         {
           OpenTransletedFile(chatAddress);
           return;
@@ -1400,7 +1398,7 @@ namespace Client.Service.WcfService
           break;
       }
 
-      if (CountryBase.CountryRegion == CountryRegion.CN)
+      if (CountryBase.CountryRegion == CountryRegion.China)
       {
         var KO = result.FirstOrDefault((FlagInfo T) => T.LangCode == "ko").DeepCopy();
         var EN = result.FirstOrDefault((FlagInfo T) => T.LangCode == "en").DeepCopy();
@@ -1410,7 +1408,7 @@ namespace Client.Service.WcfService
         result.Insert(0, KO);
       }
 
-      return result.Where((FlagInfo T) => T.LangCode.ToLower() != "ii").ToList();
+      return result.Where((FlagInfo T) => T != null && T.LangCode.ToLower() != "ii").ToList();
     }
 
     public List<FlagInfo> FlagInfo4Lang(List<FlagInfo> flags)
@@ -1768,7 +1766,7 @@ namespace Client.Service.WcfService
         if (Successs)
         {
           ret = STSHelper.FindRecord("ExtendInfos", (string y, ExtendInfo k) => y == userName);
-          return ret.DVersionToGuids.Values.ToList()[0];
+          return ret.DVersionToGuids[dtype.ToString()];
         }
         return 0;
       });
@@ -1905,7 +1903,7 @@ namespace Client.Service.WcfService
     public List<MenuInfo> GetFlagMenuInfo(bool istraget = false)
     {
       List<MenuInfo> flagMenus = new List<MenuInfo>();
-      List<FlagInfo> userflags = CacheService.Current.Flags.Select((FlagInfoVModel t) => FlagInfoMapper.MapVmodelToEntity(t)).ToList();
+      List<FlagInfo> userflags = CacheService.Current.Flags?.Select((FlagInfoVModel t) => FlagInfoMapper.MapVmodelToEntity(t)).ToList();
       if (CacheService.Current.Flags == null)
       {
         userflags = GetUserFlags().Result;
@@ -2179,20 +2177,20 @@ namespace Client.Service.WcfService
         Header = LanguageManager.Lang.StringFlags_ZS,
         Tag = "zh-CN"
       };
-      menulang2.Header += ((CountryBase.CountryRegion == CountryRegion.CN) ? "" : "(简体中文)");
+      menulang2.Header += ((CountryBase.CountryRegion == CountryRegion.China) ? "" : "(简体中文)");
       MenuInfo menulang3 = new MenuInfo
       {
         Header = LanguageManager.Lang.StringFlags_KO,
         Tag = "ko-KR"
       };
-      menulang3.Header += ((CountryBase.CountryRegion == CountryRegion.CN) ? "" : "(한국어)");
+      menulang3.Header += ((CountryBase.CountryRegion == CountryRegion.China) ? "" : "(한국어)");
       MenuInfo menulang4 = new MenuInfo
       {
         Header = LanguageManager.Lang.StringFlags_EN,
         Tag = "en-US"
       };
-      menulang4.Header += ((CountryBase.CountryRegion == CountryRegion.CN) ? "" : "(English)");
-      if (CountryBase.CountryRegion == CountryRegion.Uk)
+      menulang4.Header += ((CountryBase.CountryRegion == CountryRegion.China) ? "" : "(English)");
+      if (CountryBase.CountryRegion == CountryRegion.English)
       {
         main.FirstOrDefault((MenuInfo T) => T.Tag.ToString() == "uilang").Items = new List<MenuInfo>
         {

@@ -107,7 +107,7 @@ namespace Client.Modules.LoginV2.Views
 
             MessageReceiver.MessageReceive(ViewModel, "ShowMemoriesAndFiles", Arg =>
             {
-                if (CacheService.Current.ViewProcess == CurrentViewProcess.InMainView)
+                if (CacheService.Current.ViewProcess == CurrentViewProcess.FloatWindow)
                 {
                     if (Application.Current.Windows.Cast<Window>().Any(Win => Win.GetType() == typeof(MemoriesAndFiles)))
                     {
@@ -601,7 +601,7 @@ namespace Client.Modules.LoginV2.Views
 
         void ToNormal_Completed(object sender, EventArgs e)
         {
-            if (CacheService.Current.ViewProcess == CurrentViewProcess.InLogin)
+            if (CacheService.Current.ViewProcess == CurrentViewProcess.Login)
             {
                 loginGrid.IsHitTestVisible = true;
                 startlogogrid_Outer.IsHitTestVisible = false;
@@ -968,7 +968,7 @@ namespace Client.Modules.LoginV2.Views
             ViewModel.ToPreLogin = false;
             ViewModel.canRightEndCommand = false;
             ViewModel.canLeftEndCommand = true;
-            CacheService.Current.ViewProcess = CurrentViewProcess.InLogin;
+            CacheService.Current.ViewProcess = CurrentViewProcess.Login;
         }
 
         void Restart_Completed(object sender, EventArgs e)
@@ -1384,7 +1384,7 @@ namespace Client.Modules.LoginV2.Views
             var he = Window.GetWindow(this).ActualHeight;
             MDLogin.X = (wi - loginGrid.Width) / 2;
             MDLogin.Y = (he - loginGrid.Height) / 2;
-            CacheService.Current.ViewProcess = CurrentViewProcess.InLogin;
+            CacheService.Current.ViewProcess = CurrentViewProcess.Login;
             loginGrid.IsHitTestVisible = true;
             CacheService.Current.IconType = IconType.WhiteFireBackGround;
         }

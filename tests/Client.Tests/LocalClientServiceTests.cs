@@ -1,0 +1,178 @@
+using AutoMapper;
+using Client.EntityModels.Login;
+using Client.MapModels;
+using Client.Service.StaticService;
+using Client.Service.WcfService;
+using Core.ClientService.Client;
+using Core.ClientService.DataContract;
+using Domain = Core.ClientService.Model.Domain;
+using Core.Model;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using TranslationServer;
+using Xunit;
+
+namespace Client.Tests
+{
+    // Tests that share the client's static state (CacheService, STSHelper, ClientManager) run one at a time.
+    [CollectionDefinition("Client state")]
+    public class ClientStateCollection
+    {
+    }
+
+    // LocalClientService as the view models use it, its storage in a temporary local application data folder.
+    [Collection("Client state")]
+    public class LocalClientServiceTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
+
+        static LocalClientServiceTests() => Mapper.Initialize(cfg => { });
+
+        public LocalClientServiceTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
+            CacheService.Current = new CurrentInfo
+            {
+                ProjectName = "TELBEZO",
+                Version = "2.1.0.0",
+                DomainType = DomainType.Normal,
+                User = new UserInfoVModel { UserName = "Alice", Password = "secret" }
+            };
+            Restart();
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_dir))
+            {
+                Directory.Delete(_dir, true);
+            }
+        }
+
+        // What App does at start-up: open the edition's database of this version.
+        private static void Restart() => STSHelper.SetString(CacheService.Current.Version, CacheService.Current.DomainType, CacheService.Current.DomainPathUnique);
+
+        [Fact]
+        public void UserConfigurationIsReadBackAfterRestart()
+        {
+            new LocalClientService().SetUserConfiguration("Alice", new UserConfiguration { UserName = "Alice", ThemeName = "Sketch", ColorName = "Red", Flags = new List<string> { "zs", "en" } });
+
+            Restart();
+            var client = new LocalClientService();
+            var config = client.GetUserConfiguration((name, c) => name == "alice");
+
+            Assert.Equal(("Alice", "Sketch", "Red"), (config.UserName, config.ThemeName, config.ColorName));
+            Assert.Equal(new[] { "zs", "en" }, config.Flags);
+            Assert.StartsWith(Path.Combine(_dir, "TELBEZO_Normal"), STSHelper.DataBase);
+            Assert.Null(client.GetUserConfiguration((name, c) => name == "bob"));
+        }
+
+        [Fact]
+        public async Task DefaultFlagsUntilTheUserSavesHisOwn()
+        {
+            var client = new LocalClientService();
+            var defaults = await client.GetUserFlags();
+
+            Assert.Equal(12, defaults.Count);
+            Assert.Equal("ko", defaults.Single(f => f.IsSourceLang).LangCode);
+            Assert.Equal("en", defaults.Single(f => f.IsTargetLang).LangCode);
+            Assert.DoesNotContain(defaults, f => f.LangCode == "ug" || f.LangCode == "undefined");
+
+            defaults.ForEach(f => f.IsSourceLang = f.LangCode == "zs");
+            await client.SaveUserFlags(defaults);
+
+            Restart();
+            var saved = await new LocalClientService().GetUserFlags();
+            Assert.Equal("zs", saved.Single(f => f.IsSourceLang).LangCode);
+            Assert.Equal("zs", CacheService.Current.Flags.Single(f => f.IsSourceLang).LangCode);
+        }
+
+        [Fact]
+        public void ProcessInfoIsSavedListedAndCleanedOnExit()
+        {
+            var client = new LocalClientService();
+            int pid = Process.GetCurrentProcess().Id;
+            client.SaveProcessInfo();
+            STSHelper.SetRowByNewDB("Normal_999999", "TELBEZOProcessInfos", 999999, new ProcessInfo { ID = 999999 });
+
+            var mine = STSHelper.GetProcessDBNames(CacheService.Current.DomainPathUnique).Single(db => db.Path.EndsWith("Normal_" + pid + ".dbl")).Path;
+            Assert.Equal(pid, client.GetAllTELBEZOProcessInfos(mine).Single().ID);
+
+            // On exit: the database of a process that no longer runs goes, this process's is handed back.
+            Assert.Equal(mine, client.HandleCloseCTCS());
+            Assert.Equal(new[] { mine }, STSHelper.GetProcessDBNames(CacheService.Current.DomainPathUnique).Select(db => db.Path));
+
+            client.DeleteProcessInfo(pid);
+            Assert.Empty(client.GetAllTELBEZOProcessInfos(mine));
+            STSHelper.DeleteDomainDB(mine);
+            Assert.Empty(STSHelper.GetProcessDBNames(CacheService.Current.DomainPathUnique));
+        }
+
+        [Fact]
+        public async Task DomainsFromTheServerBecomeTheDomainMenu()
+        {
+            var store = new Store();
+            store.AddUser(new User { Name = "alice", Password = "secret" });
+            using (var server = TranslationServer.Program.Start(0, store))
+            {
+                ClientManager.Init("127.0.0.1", server.Port, Path.Combine(_dir, "temp"));
+                try
+                {
+                    await ClientManager.ConnectAsync();
+                    await ClientManager.LoginAsync("alice", "secret", LoginApp.TELBEZO, DomainType.Normal, "zh");
+                    var client = new LocalClientService();
+
+                    var domains = await client.GetAllDomains();
+                    var menu = await client.GetDomains();
+
+                    Assert.Equal(domains.Select(d => (d.Content, d.Id)), menu.Select(m => (m.Name, m.ID)));
+                    Assert.Contains(menu, m => m.Name == "金融");
+                }
+                finally
+                {
+                    ClientManager.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task DomainVersionIsTheOneOfTheAskedDomainType()
+        {
+            var client = new LocalClientService();
+            await client.UpdateAppointUserDomainVersions("alice", new ExtendInfo { DVersionToGuids = { ["Ug"] = 7 } });
+            CacheService.Current.AllDomains = new List<Domain> { new Domain { Id = 3, Content = "法律合同" } };
+
+            Assert.Equal(3, await client.GetUserDomainVersion("alice", DomainType.Normal));
+            Assert.Equal(7, await client.GetUserDomainVersion("alice", DomainType.Ug));
+        }
+
+        [Fact]
+        public async Task RememberedUserIsFoundOnlyWhenRemembered()
+        {
+            var client = new LocalClientService();
+            Assert.Null(await client.GetIsRemenbered());
+
+            await client.UpdateUserInfo(new UserInfo { UserName = "alice", Password = "secret", IsRememberPw = false });
+            Assert.Null(await client.GetRemenberedUserInfo("alice"));
+
+            await client.UpdateUserInfo(new UserInfo { UserName = "alice", Password = "secret", IsRememberPw = true });
+            await client.UpdateUserConfig(new UserConfig { UserName = "alice", IsRemembered = true });
+            Restart();
+            Assert.Equal("secret", (await new LocalClientService().GetRemenberedUserInfo("alice")).Password);
+            Assert.Equal("alice", (await new LocalClientService().GetIsRemenbered()).UserName);
+        }
+
+        [Fact]
+        public void UnreadableDataBaseIsReported()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(STSHelper.DataBase));
+            File.WriteAllText(STSHelper.DataBase, "{ broken");
+
+            Assert.Throws<STSDBException>(() => new LocalClientService().GetUserConfiguration());
+        }
+    }
+}
