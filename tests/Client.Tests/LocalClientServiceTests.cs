@@ -1,4 +1,3 @@
-using AutoMapper;
 using Client.EntityModels.Login;
 using Client.MapModels;
 using Client.Service.StaticService;
@@ -30,7 +29,7 @@ namespace Client.Tests
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
 
-        static LocalClientServiceTests() => Mapper.Initialize(cfg => { });
+        static LocalClientServiceTests() => Mapping.Init();
 
         public LocalClientServiceTests()
         {

@@ -13,8 +13,7 @@ namespace Client.Tests
 {
     public class MapModelsTests
     {
-        // The shell initializes the static mapper once at start-up; every map used here is created on the fly.
-        static MapModelsTests() => Mapper.Initialize(cfg => { });
+        static MapModelsTests() => Mapping.Init();
 
         [Fact]
         public void UserConfigurationSurvivesViewModelAndBack()
