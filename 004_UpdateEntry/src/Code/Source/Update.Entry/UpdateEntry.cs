@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using Lib.Update.Client;
 using Update.Entry.Base;
+using Client.Common.Base;
 
 namespace Update.Entry
 {
@@ -207,11 +208,11 @@ namespace Update.Entry
                     fileName += System.IO.Path.Combine(Path.GetTempPath(), args.DomainPathUnique + "\\TmpUpdate\\Update For TELBEZO.exe");
                     break;
                 case UpdateType.DrariniaConverter:
-                    arguments = string.Join(" ", ArgList.ToArray().Where(t => ArgList.IndexOf(t) == 0 || ArgList.IndexOf(t) == 6 || ArgList.IndexOf(t) == 7).Select(T => "\"" + T + "\""));
+                    arguments = string.Join(" ", ArgList.ToArray().Where((t, i) => i == 0 || i == 6 || i == 7).Select(T => "\"" + T + "\""));
                     fileName += System.IO.Path.Combine(Path.GetTempPath(), args.DomainPathUnique + "\\TmpUpdate\\Update For DrariniaConverter.exe");
                     break;
                 case UpdateType.SyteZa:
-                    arguments = string.Join(" ", ArgList.ToArray().Where(t => ArgList.IndexOf(t) == 0 || ArgList.IndexOf(t) == 6 || ArgList.IndexOf(t) == 7 || ArgList.IndexOf(t) == 8).Select(T => "\"" + T + "\""));
+                    arguments = string.Join(" ", ArgList.ToArray().Where((t, i) => i == 0 || i == 6 || i == 7 || i == 8).Select(T => "\"" + T + "\""));
                     fileName += System.IO.Path.Combine(Path.GetTempPath(), args.DomainPathUnique + "\\TmpUpdate\\Update For SyteZa.exe");
                     break;
                 default:
