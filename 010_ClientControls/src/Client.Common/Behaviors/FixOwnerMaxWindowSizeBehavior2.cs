@@ -39,7 +39,8 @@ namespace Client.Controls.Behaviors
                 }
                 else
                 {
-                    AssociatedObject.Margin = new Thickness(0);
+                    AssociatedObject.ClearValue(FrameworkElement.HeightProperty);
+                    AssociatedObject.ClearValue(FrameworkElement.VerticalAlignmentProperty);
                 }
             }
             else if (taskbarLocation == TaskBarLocation.TOP)
@@ -51,7 +52,8 @@ namespace Client.Controls.Behaviors
                 }
                 else
                 {
-                    AssociatedObject.Margin = new Thickness(0);
+                    AssociatedObject.ClearValue(FrameworkElement.HeightProperty);
+                    AssociatedObject.ClearValue(FrameworkElement.VerticalAlignmentProperty);
                 }
             }
             else if (taskbarLocation == TaskBarLocation.LEFT)
@@ -63,7 +65,8 @@ namespace Client.Controls.Behaviors
                 }
                 else
                 {
-                    AssociatedObject.Margin = new Thickness(0);
+                    AssociatedObject.ClearValue(FrameworkElement.WidthProperty);
+                    AssociatedObject.ClearValue(FrameworkElement.HorizontalAlignmentProperty);
                 }
             }
             else
@@ -75,7 +78,8 @@ namespace Client.Controls.Behaviors
                 }
                 else
                 {
-                    AssociatedObject.Margin = new Thickness(0);
+                    AssociatedObject.ClearValue(FrameworkElement.WidthProperty);
+                    AssociatedObject.ClearValue(FrameworkElement.HorizontalAlignmentProperty);
                 }
             }
         }

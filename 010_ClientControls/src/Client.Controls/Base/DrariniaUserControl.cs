@@ -26,6 +26,7 @@ namespace Client.Controls.Base
             {
                 if ((this.DataContext as ViewModelBase).IsTranslating )
                 {
+                    e.Cancel = true;
                     MessageBase.Confirm("有文件正在翻译 ！确认退出？", () =>
                     {
                         e.Cancel = false;
@@ -55,7 +56,7 @@ namespace Client.Controls.Base
                     Dt = null;
                 }
             }
-            else
+            else if (this.DataContext is ViewModelBase)
             {
                 var Dt = this.DataContext as ViewModelBase;
                 PropertyInfo[] properties = Dt.GetType().GetProperties();
@@ -69,10 +70,6 @@ namespace Client.Controls.Base
                 //Token取消
                 Dt.SubscriptionTokens.ForEach(Token => { Token.Dispose(); });
                 Dt = null;
-            }
-            if ((this.DataContext as ViewModelBase).IsTranslating )
-            {
-                e.Cancel = true;
             }
         }
         private void DrariniaUserControl_Loaded(object sender, RoutedEventArgs e)

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace TortaTec
 {
-    class ExplorerHelper
+    static class ExplorerHelper
     {
 
             /// <summary>
@@ -13,7 +13,7 @@ namespace TortaTec
             /// </summary>
             /// <param name="filepath"></param>
             /// <returns></returns>
-            public static Boolean? IsDir(string filepath)
+            public static Boolean? IsDir(this string filepath)
             {
                 FileInfo file;
                 try
@@ -39,7 +39,7 @@ namespace TortaTec
             /// </summary>
             /// <param name="filepath"></param>
             /// <returns></returns>
-            public static FolderBrowserModelType IsOfficeFile(string filepath)
+            public static FolderBrowserModelType IsOfficeFile(this string filepath)
             {
                 try
                 {
@@ -100,7 +100,7 @@ namespace TortaTec
             /// <param name="isGetFileItems"></param>
             /// <param name="isGetHiddenItems"></param>
             /// <returns></returns>
-            public static List<FileSystemInfo> GetDirectoryChildrenItems(string directoryPath, bool isGetDirectoryItems, bool isGetFileItems, bool isGetHiddenItems)
+            public static List<FileSystemInfo> GetDirectoryChildrenItems(this string directoryPath, bool isGetDirectoryItems, bool isGetFileItems, bool isGetHiddenItems)
             {
                 try
                 {
@@ -161,9 +161,5 @@ namespace TortaTec
                     throw new Exception("删除" + itemPath + "失败:" + e.Message);
                 }
             }
-        public ExplorerHelper()
-        {
-
-        }
     }
 }

@@ -65,7 +65,7 @@ namespace Client.Controls.Controls
             //EasingDoubleKeyFrame 在变化值上带加速度效果
             doubleAnimation.KeyFrames.Add(new EasingDoubleKeyFrame { Value = end, KeyTime = TimeSpan.FromSeconds(0.2) });
             sb.Children.Add(doubleAnimation);
-            Storyboard.SetTargetProperty(doubleAnimation, new PropertyPath("(ed:Arc.StartAngle)"));
+            Storyboard.SetTargetProperty(doubleAnimation, new PropertyPath(Microsoft.Expression.Shapes.Arc.StartAngleProperty));
 
             Storyboard.SetTarget(doubleAnimation, Arc);
 

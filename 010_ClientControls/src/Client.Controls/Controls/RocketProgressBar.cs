@@ -99,7 +99,7 @@ namespace Client.Controls.Controls
             Storyboard sb = new Storyboard();
             //小球改变当前位置
             DoubleAnimationUsingKeyFrames changeRocketStart = BuildDouleKeyFrames(
-                sb, PathListBox, new PropertyPath("(ec:PathListBox.LayoutPaths)[0].(ec:LayoutPath.Start)"),
+                sb, PathListBox, new PropertyPath("(0)[0].(1)", Microsoft.Expression.Controls.PathListBox.LayoutPathsProperty, Microsoft.Expression.Controls.LayoutPath.StartProperty),
                 BuildKeyFrame(percent, 0.5));
 
             if (Value >= 70)
@@ -141,7 +141,7 @@ namespace Client.Controls.Controls
 
             changeRocketStart.KeyFrames.Add(new EasingDoubleKeyFrame { Value = percent, KeyTime = TimeSpan.FromSeconds(0.5) });
             Storyboard.Children.Add(changeRocketStart);
-            Storyboard.SetTargetProperty(changeRocketStart, new PropertyPath("(ec:PathListBox.LayoutPaths)[0].(ec:LayoutPath.Start)"));
+            Storyboard.SetTargetProperty(changeRocketStart, new PropertyPath("(0)[0].(1)", Microsoft.Expression.Controls.PathListBox.LayoutPathsProperty, Microsoft.Expression.Controls.LayoutPath.StartProperty));
             Storyboard.SetTarget(changeRocketStart, PathListBox);
         }
 

@@ -1,4 +1,3 @@
-using Client.Common.Interface;
 using Client.Common.ViewModel;
 using System.Xml.Serialization;
 

@@ -301,9 +301,9 @@ namespace Client.Modules.LoginV2.Views
         {
             if (Math.Round(startlogogrid_Outer.TranslatePoint(new Point(0, 0), bottomline).Y) == -170)
             {
-                if (TaskBarLocation != TaskBarLocation.Down)
+                if (TaskBarLocation != TaskBarLocation.BOTTOM)
                 {
-                    MoveDirection = AnimationHelper.MoveDirection.DOWN;
+                    MoveDirection = AnimationHelper.MoveDirection.Down;
                     ToCornerDown();
                 }
                 else
@@ -315,9 +315,9 @@ namespace Client.Modules.LoginV2.Views
 
         private void HandleTopCorner()
         {
-            if (TaskBarLocation != TaskBarLocation.Top)
+            if (TaskBarLocation != TaskBarLocation.TOP)
             {
-                MoveDirection = AnimationHelper.MoveDirection.UP;
+                MoveDirection = AnimationHelper.MoveDirection.Up;
                 ToCornerUp();
             }
             else
@@ -328,9 +328,9 @@ namespace Client.Modules.LoginV2.Views
 
         private void HandleRightCorner()
         {
-            if (TaskBarLocation != TaskBarLocation.Right)
+            if (TaskBarLocation != TaskBarLocation.RIGHT)
             {
-                MoveDirection = AnimationHelper.MoveDirection.RIGHT;
+                MoveDirection = AnimationHelper.MoveDirection.Right;
                 ToCornerRight();
             }
             else
@@ -341,9 +341,9 @@ namespace Client.Modules.LoginV2.Views
 
         private void HandleLeftCorner()
         {
-            if (TaskBarLocation != TaskBarLocation.Top)
+            if (TaskBarLocation != TaskBarLocation.TOP)
             {
-                MoveDirection = AnimationHelper.MoveDirection.LEFT;
+                MoveDirection = AnimationHelper.MoveDirection.Left;
                 ToCornerLeft();
             }
             else
@@ -426,7 +426,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToCornerLeft()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), leftline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.LEFT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.Left, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += Tocorner_Completed;
@@ -437,7 +437,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToCornerRight()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), rightline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.RIGHT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.Right, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += Tocorner_Completed;
@@ -450,7 +450,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToCornerUp()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), topline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.UP, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.Up, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += Tocorner_Completed;
@@ -463,7 +463,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToCornerDown()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), bottomline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.DOWN, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, startlogogrid_Outer.ActualWidth / 2 - 70, AnimationHelper.MoveDirection.Down, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += Tocorner_Completed;
@@ -477,7 +477,7 @@ namespace Client.Modules.LoginV2.Views
         #region 常规位置
         public void ToTopLeft(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigTL, AnimationHelper.LocationType.TOPLEFT, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigTL, AnimationHelper.LocationType.TopLeft, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -486,7 +486,7 @@ namespace Client.Modules.LoginV2.Views
         }
         public void ToBottomLeft(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigBL, AnimationHelper.LocationType.BOTTOMLEFT, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigBL, AnimationHelper.LocationType.BottomLeft, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -495,7 +495,7 @@ namespace Client.Modules.LoginV2.Views
         }
         public void ToTopRight(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigTR, AnimationHelper.LocationType.TOPRIGHT, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigTR, AnimationHelper.LocationType.TopRight, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -504,7 +504,7 @@ namespace Client.Modules.LoginV2.Views
         }
         public void ToBottomRight(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigBR, AnimationHelper.LocationType.BOTTOMRIGHT, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, bigBR, AnimationHelper.LocationType.BottomRight, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -514,7 +514,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToNormalLeft()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), leftline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.X, AnimationHelper.MoveDirection.LEFT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.X, AnimationHelper.MoveDirection.Left, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
 
             if (sb != null)
             {
@@ -524,7 +524,7 @@ namespace Client.Modules.LoginV2.Views
         }
         public void ToCenter(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, Center, AnimationHelper.LocationType.CENTER, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, Center, AnimationHelper.LocationType.Center, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -533,17 +533,17 @@ namespace Client.Modules.LoginV2.Views
         }
         public Storyboard ToLoginLocation(double time = 0.2)
         {
-            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, logolocation, AnimationHelper.LocationType.CENTER, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            var sb = AnimationHelper.CaculatePathAni(startlogogrid_Outer, logolocation, AnimationHelper.LocationType.Center, TimeSpanManager.TimeManger.IsZero ? 0 : time);
             return sb;
         }
         public void ToLoginCenter(double time = 0.2)
         {
-            AnimationHelper.CaculatePathAni(loginGrid, loginLocationGrid, AnimationHelper.LocationType.CENTER, TimeSpanManager.TimeManger.IsZero ? 0 : time);
+            AnimationHelper.CaculatePathAni(loginGrid, loginLocationGrid, AnimationHelper.LocationType.Center, TimeSpanManager.TimeManger.IsZero ? 0 : time);
         }
         public void ToNormalLeft2()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), leftline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.X - 220, AnimationHelper.MoveDirection.LEFT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.X - 220, AnimationHelper.MoveDirection.Left, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
 
             if (sb != null)
             {
@@ -554,7 +554,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToNormalRight()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), rightline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.X + startlogogrid_Outer.ActualWidth), AnimationHelper.MoveDirection.RIGHT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.X + startlogogrid_Outer.ActualWidth), AnimationHelper.MoveDirection.Right, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -564,7 +564,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToNormalRight2()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), rightline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.X + 389 + 70), AnimationHelper.MoveDirection.RIGHT, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.X + 389 + 70), AnimationHelper.MoveDirection.Right, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -574,7 +574,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToNormalUp()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), topline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.Y, AnimationHelper.MoveDirection.UP, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, p.Y, AnimationHelper.MoveDirection.Up, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;
@@ -584,7 +584,7 @@ namespace Client.Modules.LoginV2.Views
         public void ToNormalDown()
         {
             Point p = startlogogrid_Outer.TranslatePoint(new Point(0, 0), bottomline);
-            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.Y + startlogogrid_Outer.ActualHeight), AnimationHelper.MoveDirection.DOWN, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
+            var sb = AnimationHelper.CaculatePathAniPoint(startlogogrid_Outer, -(p.Y + startlogogrid_Outer.ActualHeight), AnimationHelper.MoveDirection.Down, TimeSpanManager.TimeManger.Unit.KeyTimeD2.TimeSpan.TotalSeconds);
             if (sb != null)
             {
                 sb.Completed += ToNormal_Completed;

@@ -38,7 +38,7 @@ namespace Client.Controls.Attched
             _visuals.Clear();
             switch (AttchedType)
             {
-                case Client.MapModels.AttchedType.W:
+                case Client.MapModels.AttchedType.Snow:
                     _grid = new System.Windows.Controls.Canvas();
                     var adorner1 = new Controls.AdornerControls.Snow()
                     {

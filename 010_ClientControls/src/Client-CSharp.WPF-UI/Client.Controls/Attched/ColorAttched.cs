@@ -32,10 +32,8 @@ namespace Client.Controls.Attched
                             obj.Effect = null;
                             return;
                         }
-                        ResourceDictionary resTemp = Application.LoadComponent(new Uri("/Client.Controls;component/Themes/PalettedColors/"+palette.CurrentName+".xaml", UriKind.RelativeOrAbsolute)) as ResourceDictionary;
                         MonochromeEffect monochromeEffect = new MonochromeEffect();
-                        monochromeEffect.Color = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(
-                            palette == null ? ((resTemp["ButtonBack"] as System.Windows.Media.SolidColorBrush).Color.ToString()) : (palette.CoreColor));
+                        monochromeEffect.Color = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(palette.CoreColor);
                         obj.Effect = monochromeEffect;
                     }
                    

@@ -127,7 +127,7 @@ namespace Client.Controls.Attched
         public static readonly DependencyProperty PanelProperty =
             DependencyProperty.RegisterAttached("Panel", typeof(Panel), typeof(DragToWindowAttched), new PropertyMetadata(null));
         public static readonly DependencyProperty DropTargetProperty =
-           DependencyProperty.RegisterAttached("DropTarget", typeof(UIElement), typeof(DragToWindowAttched), new PropertyMetadata(null));
+           DependencyProperty.RegisterAttached("DropTarget", typeof(FrameworkElement), typeof(DragToWindowAttched), new PropertyMetadata(null));
         public static readonly DependencyProperty IsGridContainerProperty =
             DependencyProperty.RegisterAttached("IsGridContainer", typeof(bool), typeof(DragToWindowAttched), new PropertyMetadata(false, OnIsGridContainerChanged));
 
@@ -152,18 +152,14 @@ namespace Client.Controls.Attched
             if (object.Equals(e.NewValue, true) == true)
             {
                 dragSource.PreviewMouseLeftButtonDown += Instance.DragSource_PreviewMouseLeftButtonDown;
-				dragSource.MouseLeftButtonDown += (S, E) =>
-                {
-                    Window.GetWindow(dragSource).DragMove();
-                };
-                dragSource.PreviewMouseLeftButtonUp += Instance.DragSource_PreviewMouseLeftButtonUp;
+                dragSource.MouseLeftButtonDown += Instance.DragToWindowAttched_MouseLeftButtonDown;
 
 
             }
             else
             {
                 dragSource.PreviewMouseLeftButtonDown -= Instance.DragSource_PreviewMouseLeftButtonDown;
-                dragSource.PreviewMouseLeftButtonUp -= Instance.DragSource_PreviewMouseLeftButtonUp;
+                dragSource.MouseLeftButtonDown -= Instance.DragToWindowAttched_MouseLeftButtonDown;
 
 
             }

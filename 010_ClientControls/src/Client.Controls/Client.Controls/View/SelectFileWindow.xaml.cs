@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using TortaTec.Common;
+using TortaTec.Model;
 using Client.Basic;
 
 namespace TortaTec.View
@@ -72,10 +73,10 @@ namespace TortaTec.View
         {
             InitializeComponent();
             FileViewModel = new TortaTec.ViewModel.FileViewModel(_onlyoffice);
-            this.DataContext = FileViewModel;
             onlyoffice = _onlyoffice;
             this.Model = new PathModel(this, onlyoffice);
             FileViewModel.Model = this.Model;
+            this.DataContext = FileViewModel;
             ResultOfficeFiles = new List<BrowserModel>();
             this.PreviewMouseUp += MainWindow_PreviewMouseUp;
         }

@@ -17,7 +17,7 @@ namespace Client.Controls.View.IconControls
         /// <summary>
         /// 依赖属性ColorProperty
         /// </summary>
-        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(System.Windows.Media.Brush), typeof(System.Windows.Media.Brush), new PropertyMetadata(Brushes.White));
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register("Color", typeof(System.Windows.Media.Brush), typeof(Arrow), new PropertyMetadata(Brushes.White));
         /// <summary>
         /// 线条颜色
         /// </summary>

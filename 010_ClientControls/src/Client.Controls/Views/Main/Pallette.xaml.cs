@@ -1,5 +1,4 @@
 using Core.Model;
-using Prism.Logging;
 using System;
 using System.Linq;
 using System.Windows;

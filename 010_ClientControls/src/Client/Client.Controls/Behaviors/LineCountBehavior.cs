@@ -36,7 +36,7 @@ namespace Client.Controls.Behaviors
 
                  .Subscribe(token =>
                  {
-                     SetCenter(model);
+                     SetCenter(this.AssociatedObject.DataContext as MFModel);
                  });
 
             sizeChanged = Observable.FromEventPattern<SizeChangedEventArgs>(this.AssociatedObject, "SizeChanged")

@@ -111,15 +111,15 @@ namespace Client.Controls.Behaviors
         {
             base.OnAttached();
             this.ownerWindow = Window.GetWindow(this.AssociatedObject);
-            ownerWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             if (ownerWindow != null)
             {
+                ownerWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 ownerWindow.IsVisibleChanged += OwnerWindow_IsVisibleChanged;
                 ownerWindow.Closing += OwnerWindow_Closing;
+                this.ownerWindow.Loaded += OwnerWindow_Loaded;
             }
 
             canCloseOwnerWindow = false;
-            this.ownerWindow.Loaded += OwnerWindow_Loaded;
         }
 
         private void OwnerWindow_Loaded(object sender, RoutedEventArgs e)

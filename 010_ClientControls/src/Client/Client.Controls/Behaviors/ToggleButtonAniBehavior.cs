@@ -32,7 +32,7 @@ namespace Client.Controls.Behaviors
                               };
                               RB.Unchecked += (sender3, e3) =>
                               {
-                                  be.CheckStoryboard?.Begin(be.Root);
+                                  be.UncheckedStoryboard?.Begin(be.Root);
                               };
                           };
                     }

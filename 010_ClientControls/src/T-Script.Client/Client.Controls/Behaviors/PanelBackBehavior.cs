@@ -43,7 +43,7 @@ namespace Client.Controls.Behaviors
         private void ChangeBack()
         {
             PaletteManager pm = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
-            if (pm.IsImage)
+            if (IsImage)
             {
                 if (AssociatedObject is Border border)
                 {

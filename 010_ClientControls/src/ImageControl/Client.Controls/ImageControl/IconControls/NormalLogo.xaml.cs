@@ -2,7 +2,6 @@ using Client.Basic;
 using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.Service.StaticService;
-using Core.Model.BussinessModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -64,7 +63,7 @@ namespace Client.Controls.View.IconControls
         public static readonly DependencyProperty IsCNProperty =
        DependencyProperty.Register("IsCN", typeof(bool), typeof(NormalLogo), new PropertyMetadata(true, (sender, e) =>
         {
-            if (CountryBase.CountryRegion == CountryRegion.KR)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 (sender as NormalLogo).PGrid.Visibility = Visibility.Collapsed;
                 (sender as NormalLogo).gpath.Visibility = Visibility.Visible;
@@ -90,7 +89,7 @@ namespace Client.Controls.View.IconControls
         public static readonly DependencyProperty CulNameProperty =
             DependencyProperty.Register("CulName", typeof(string), typeof(NormalLogo), new PropertyMetadata("zh-CN", (sender, e) =>
             {
-                if(CountryBase.CountryRegion == CountryRegion.KR)
+                if(CountryBase.CountryRegion == CountryRegion.SouthKorea)
                 {
                     (sender as NormalLogo).PGrid.Visibility = Visibility.Collapsed;
                     (sender as NormalLogo).gpath.Visibility = Visibility.Visible;
@@ -125,7 +124,7 @@ namespace Client.Controls.View.IconControls
         }
         private void gpath_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.KR)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 PGrid.Visibility = Visibility.Collapsed;
                 gpath.Visibility = Visibility.Visible;

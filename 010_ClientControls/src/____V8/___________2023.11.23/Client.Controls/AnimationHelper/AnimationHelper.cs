@@ -77,7 +77,7 @@ namespace Client.Controls.AnimationHelper
         }
         private static void SB_Completed(object sender, EventArgs e)
         {
-            StaticService.CacheService.Current.ExpandLang = false;
+            CacheService.Current.ExpandLang = false;
         }
         /// <summary>
         /// 部分UI的Resource中的动画资源同列表的动画冲突，所有封装为2个方法

@@ -5,7 +5,6 @@ using Client.Controls.ViewModel;
 using TortaTec;
 using TortaTec.Common;
 using TortaTec.Model;
-using TortaTec.Theme;
 using TortaTec.ViewModel;
 using System;
 using System.IO;
@@ -66,7 +65,7 @@ namespace Client.Controls.View
             if (Model.ModelType == FolderBrowserModelType.Computer)
             {
 
-                Model.Path = LanguageManager.Lang.StringCode_DeskTop;
+                Model.Path = "计算机";
                 var drivesinfo = DriveInfo.GetDrives();
 
             }

@@ -16,16 +16,16 @@ namespace Client.Controls.Triggers
             System.Reflection.MethodInfo method = null;
             if (this.Para != null)
             {
-                method = type.GetMethods().Where(t => t.Name == this.MethodName && t.GetParameters().All(T => T.GetType().FullName == this.Para.GetType().FullName))?.FirstOrDefault();
+                method = type.GetMethods().Where(t => t.Name == this.MethodName && t.GetParameters().All(T => T.ParameterType.FullName == this.Para.GetType().FullName))?.FirstOrDefault();
                 if (method != null)
                 {
-                    if (method.ReturnType.Name != "void")
+                    if (method.ReturnType.Name != "Void")
                     {
-                        this.Result = method.Invoke(this.TargetObject, null);
+                        this.Result = method.Invoke(this.TargetObject, method.GetParameters().Select(T => this.Para).ToArray());
                         return;
                     }
 
-                    method.Invoke(this.TargetObject, null);
+                    method.Invoke(this.TargetObject, method.GetParameters().Select(T => this.Para).ToArray());
                 }
                 else
                 {

@@ -136,7 +136,7 @@ namespace Client.Controls.Triggers
                 (windowContent.Content as Grid)?.Children.Remove((windowContent.Content as Grid)?.Children[0]);
                 newWindow.Content = Content;
                 newWindow.Style = style;
-                windowContent.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                newWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 newWindow.InvalidateVisual();
                 newWindow.Show();
                 newWindow.Activate();
