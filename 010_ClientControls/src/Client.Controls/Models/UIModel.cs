@@ -123,4 +123,12 @@ namespace Client.Controls.Base
             set { _Percent = value;RaisePropertyChanged("Percent"); }
         }
     }
+    public class MemoryDetailsUIModel : UIModel { }
+    public class FileDetailsUIModel : UIModel { }
+    public class MemoryMenuSimpleUIModel : UIModel { }
+    public class MemoryMenuDetailUIModel : UIModel { }
+    public class FileMenuSimpleUIModel : UIModel { }
+    public class FileMenuDetailUIModel : UIModel { }
+    public class MemoryMenuHeadSimpleUIModel : UIModel { }
+    public class FileMenuHeadSimpleUIModel : UIModel { }
 }

@@ -60,7 +60,7 @@ namespace Client.Modules.Components.ViewModels
             CurrentRemain = LanguageManager.Lang.StringLabel_CurrentRemain + ": ";
             Due = LanguageManager.Lang.StringLabel_Due.Trim('(').Trim(')') + ": ";
             AboutWeb = LanguageManager.Lang.StringLabel_AboutWeb;
-            if (CountryBase.CountryRegion == CountryRegion.ROK)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 AboutCompany = LanguageManager.Lang.StringLabel_AboutCompanyKR;
                 AboutViewLicense = "";

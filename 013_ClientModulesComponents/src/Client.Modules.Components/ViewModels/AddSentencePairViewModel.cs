@@ -172,6 +172,7 @@ namespace Client.Modules.Components.ViewModels
             mis.FirstOrDefault(T => T.Tag.ToString() == SLang.LangCode).IsChecked = true;
 
             SourceLangCBModels = new CBViewModel(mis, "Combo");
+            SourceLangCBModel = SourceLangCBModels.DefaultModel;
             List<MenuInfoVModel> mit = AllFlags.Clone().Select(flag => new MenuInfoVModel()
             {
                 Tag = flag.LangCode,
@@ -180,6 +181,7 @@ namespace Client.Modules.Components.ViewModels
             }).ToList();
             mit.FirstOrDefault(T => T.Tag.ToString() == TLang.LangCode).IsChecked = true;
             TargetLangCBModels = new CBViewModel(mit, "Combo");
+            TargetLangCBModel = TargetLangCBModels.DefaultModel;
         }
         #endregion
     }

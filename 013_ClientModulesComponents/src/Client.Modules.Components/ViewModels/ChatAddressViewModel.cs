@@ -1,5 +1,6 @@
 using Client.Common.Base;
 using Client.Common.Extessions;
+using ChatUrlClient;
 using Client.Common.ViewModel;
 using Client.Controls.Controls;
 using Client.EntityModels.Login;

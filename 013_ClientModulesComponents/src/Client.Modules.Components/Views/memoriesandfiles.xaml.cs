@@ -168,7 +168,7 @@ namespace Client.Modules.Components.Views
 
         private void krlogo_Loaded(object sender, RoutedEventArgs e)
         {
-            if (Basic.CountryBase.CountryRegion == Basic.CountryRegion.KR)
+            if (Basic.CountryBase.CountryRegion == Basic.CountryRegion.SouthKorea)
                 (sender as FrameworkElement).Visibility = Visibility.Visible;
             else
                 (sender as FrameworkElement).Visibility = Visibility.Collapsed;
@@ -176,7 +176,7 @@ namespace Client.Modules.Components.Views
 
         private void cnlogos_Loaded(object sender, RoutedEventArgs e)
         {
-            if (Basic.CountryBase.CountryRegion == Basic.CountryRegion.KR)
+            if (Basic.CountryBase.CountryRegion == Basic.CountryRegion.SouthKorea)
                 (sender as FrameworkElement).Visibility = Visibility.Collapsed;
             else
                 (sender as FrameworkElement).Visibility = Visibility.Visible;

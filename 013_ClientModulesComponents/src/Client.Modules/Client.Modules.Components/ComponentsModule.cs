@@ -8,7 +8,7 @@ namespace Client.Modules.Components
     public class ComponentsModule : IModule
     {
         IRegionManager _regionManager;
-        public ComponentsModule(RegionManager regionManager)
+        public ComponentsModule(IRegionManager regionManager)
         {
             _regionManager = regionManager;
         }

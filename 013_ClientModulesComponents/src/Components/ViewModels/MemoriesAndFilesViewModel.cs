@@ -1,16 +1,11 @@
 using Client.Basic;
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Config;
-using Client.Common.NativeWindows;
 using Client.Common.ViewModel;
 using Client.Controls.Base;
 using Client.Controls.Controls;
-using Client.Core;
 using Client.EntityModels.Login;
-using Client.Mapper;
 using Client.MapModels;
-using Client.Modules.Components.Commands;
 using Client.Modules.Components.DataProvider;
 using Client.Modules.Components.IDataProvider;
 using Client.Modules.Components.ItemsProvider;
@@ -35,7 +30,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using Client.Common.Utils;
 using Client.Common.Extessions;
 
 namespace Client.Modules.Components.ViewModels
@@ -1293,7 +1287,7 @@ namespace Client.Modules.Components.ViewModels
                 CheckAllFileLibs = false;
 
                 if (FileLibsPage.TotalCount == 0)
-                    FileItemSourceName = FileItemTargetName = null;
+                { CacheService.Current.FileLib = null; FileItemSourceName = FileItemTargetName = null; }
             }));
             #endregion
 
@@ -1333,6 +1327,7 @@ namespace Client.Modules.Components.ViewModels
                  await SaveFileItemAction(updateFileItems);
 
                  m.Target = values[0].ToString();
+                 MainListsFileClone.First(T => T.Id == m.Id).Target = m.Target;
                  if (!m.Info.Equals("UserMemoryLib"))
                  {
                      m.Info = "UserMemoryLib";
@@ -1376,11 +1371,11 @@ namespace Client.Modules.Components.ViewModels
                         messageId = Guid.NewGuid(),
                         fileLibId = fileId,
                         tgtDir = userConfiguration.TranslateFilePath,
-                        isBilingual = userConfiguration.DoubleLang != DoubleLangEnum.Monolingual,
-                        isSrcBefore = userConfiguration.DoubleLang == DoubleLangEnum.Bilingual,
+                        isBilingual = userConfiguration.DoubleLang != DoubleLangEnum.Off,
+                        isSrcBefore = userConfiguration.DoubleLang == DoubleLangEnum.Before,
                         isSaveDebugXlsx = CacheService.Current.IsDebug,
                         isPreview = CacheService.Current.IsPreView,
-                        translateMode = CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.MT ? Core.Model.TranslateMode.OptimizeSpeed : Core.Model.TranslateMode.OptimizeQuality,
+                        translateMode = CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.normalmode ? Core.Model.TranslateMode.OptimizeSpeed : Core.Model.TranslateMode.OptimizeQuality,
                     };
 
                     Log.Info("Start Export File ->" + fileId);
@@ -1449,7 +1444,7 @@ namespace Client.Modules.Components.ViewModels
             UpdateDoubleLangCommand = new RelayCommand((() =>
             {
                 var userConfiguration = UserConfigurationMapper.MapVmodelToEntity(LocalClientService.GetUserConfiguration((Y, K) => Y == CacheService.Current.User.UserName.ToLower()));
-                userConfiguration.DoubleLang = IsDoubleLang ? DoubleLangEnum.Bilingual : DoubleLangEnum.Monolingual;
+                userConfiguration.DoubleLang = IsDoubleLang ? DoubleLangEnum.Before : DoubleLangEnum.Off;
                 MessageBase.NotifyObject("UpdateUserConfigrations", userConfiguration);
 
                 MessageBase.Notify("UpdateMenuDoubleLang", "");
@@ -1730,15 +1725,15 @@ namespace Client.Modules.Components.ViewModels
 
                         IsSrcLanguageAsc = src;
 
-                        IsMemoryItemCreateTimeAsc = IsMemoryCountAsc = IsFileNameAsc = null;
+                        isCreateTimeAsc = IsMemoryCountAsc = IsFileNameAsc = null;
                         break;
 
                     case "isCreateTimeAsc":
                         FileLibsPage.Index = 1;
-                        var create = IsMemoryItemCreateTimeAsc;
+                        var create = isCreateTimeAsc;
                         HandleBoolValue(ref create);
                         IsSrcLanguageAsc = null;
-                        IsMemoryItemCreateTimeAsc = create;
+                        isCreateTimeAsc = create;
                         IsMemoryCountAsc = null;
                         IsFileNameAsc = null;
                         break;
@@ -1748,7 +1743,7 @@ namespace Client.Modules.Components.ViewModels
                         var count = IsMemoryCountAsc;
                         HandleBoolValue(ref count);
                         IsSrcLanguageAsc = null;
-                        IsMemoryItemCreateTimeAsc = null;
+                        isCreateTimeAsc = null;
                         IsMemoryCountAsc = count;
                         IsFileNameAsc = null;
                         break;
@@ -1760,7 +1755,7 @@ namespace Client.Modules.Components.ViewModels
                         HandleBoolValue(ref file);
 
                         IsSrcLanguageAsc = null;
-                        IsMemoryItemCreateTimeAsc = null;
+                        isCreateTimeAsc = null;
                         IsMemoryCountAsc = null;
                         IsFileNameAsc = file;
                         break;
@@ -2122,7 +2117,7 @@ namespace Client.Modules.Components.ViewModels
 
             if (selectedDomainID == 0)
             {
-                DomainCBModel = new MenuInfoVModel() { ID = (int)MemoryMenuLists[0].Tag, Name = MemoryMenuLists[0].Name };
+                DomainCBModel = new MenuInfoVModel() { ID = (int)(long)MemoryMenuLists[0].Tag, Name = MemoryMenuLists[0].Name };
                 DomainCBModel.IsChecked = true;
             }
             else
@@ -2250,7 +2245,7 @@ namespace Client.Modules.Components.ViewModels
             };
             Log.Info("获取文件目录列表 GetFileLibsAsync ->参数 : " + request);
             var result = await AsyncExtessions.ExecuteRequestAsync(this, ClientManager.Proxy.GetFileLibsAsync(request.searchText,
-                request.fileType, request.pageIndex, request.pageSize, IsFileNameAsc, IsSrcLanguageAsc, IsMemoryItemCreateTimeAsc, IsMemoryCountAsc));
+                request.fileType, request.pageIndex, request.pageSize, IsFileNameAsc, IsSrcLanguageAsc, isCreateTimeAsc, IsMemoryCountAsc));
             Log.Info("获取文件目录列表 GetFileLibsAsync ->结果 : " + String.Join(",", result.Result.Select(T => "\r\n" + T.Id + "+" + T.Name)));
             FileMenuLists = new ObservableCollection<FileInfoVModel>(result.Result.Select(f =>
             {

@@ -4,7 +4,7 @@ using Client.Common.ViewModel;
 using Client.EntityModels.Menu;
 using Client.MapModels;
 using Client.Service.WcfService;
-using Client.Service.WPF.Service;
+using ChatUrlClient;
 using Core.ClientService.Model;
 using Core.Model;
 using Lib.Base;

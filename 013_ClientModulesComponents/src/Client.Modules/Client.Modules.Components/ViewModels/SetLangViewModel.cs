@@ -1,12 +1,9 @@
 using Client.Common.Base;
-using Client.Common.Command;
-using Client.Common.Events;
 using Client.Common.Extessions;
 using Client.Common.ViewModel;
 using Client.EntityModels;
 using Client.EntityModels.Login;
 using Client.MapModels;
-using Client.MapModels.Videos;
 using Client.Service.WcfService;
 using Prism.Interactivity.InteractionRequest;
 using System.Collections.ObjectModel;

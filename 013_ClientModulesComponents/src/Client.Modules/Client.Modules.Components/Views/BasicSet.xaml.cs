@@ -1,4 +1,5 @@
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -30,5 +30,13 @@ namespace Client.Modules.Components.Views
                     oldPass.Focus();
                 }));
         }
+
+        private void Pass_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var vm = DataContext as PasswordViewModel;
+            vm.OldPassword = oldPass.Password;
+            vm.NewPassword = newPass.Password;
+            vm.EnsurePassword = ensurePass.Password;
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Client.Basic;
 using Client.MapModels;
 using Client.Service.StaticService;
+using StaticService = Client.Service.StaticService;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -77,7 +78,7 @@ namespace Client.Modules.Components.Views
 
         private void gpath_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.Korean)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 viewbox.Visibility = Visibility.Collapsed;
                 sg.Visibility = Visibility.Visible;
@@ -105,7 +106,7 @@ namespace Client.Modules.Components.Views
 
         private void site_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.Korean)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 Process.Start("http://www.product-kr.example");
             }
@@ -275,7 +276,7 @@ namespace Client.Modules.Components.Views
 
         private void krlogo_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.Korean)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 (sender as FrameworkElement).Visibility = Visibility.Visible;
 
@@ -288,7 +289,7 @@ namespace Client.Modules.Components.Views
 
         private void cnlogo_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.Korean)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 (sender as FrameworkElement).Visibility = Visibility.Collapsed;
             }

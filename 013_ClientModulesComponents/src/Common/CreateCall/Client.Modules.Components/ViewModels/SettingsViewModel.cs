@@ -213,7 +213,7 @@ namespace Client.Modules.Components.ViewModels
             }
         }
 
-        private void InitData()
+        protected void InitData()
         {
             base.LoadedAction();
             TranslateMode = CacheService.Current.TranslateMode;
@@ -735,7 +735,7 @@ namespace Client.Modules.Components.ViewModels
 
             CancelCommand = new RelayCommand(() =>
             {
-                ResetColorCommand.Execute(null);
+                ResetAllColorCommand.Execute(null);
                 _notification.CallBackItems = null;
                 ((IConfirmation)this._notification).Confirmed = false;
                 FinishInteraction?.Invoke();
@@ -783,13 +783,13 @@ namespace Client.Modules.Components.ViewModels
                 StyleToColorVModel model = obj as StyleToColorVModel;
                 string colorName = model.StyleName;
                 CustomColorName = colorName ?? "";
-                if (UserConfiguration.ColorName != colorName)
+                if (UserConfiguration.ThemeName != colorName)
                 {
                     MessageBase.NotifyCallBack("SetTheme", async () =>
                     {
                         await GetThemeStyles();
                         InitBrushes();
-                        UserConfiguration.ColorName = colorName;
+                        UserConfiguration.ThemeName = colorName;
                         MessageBase.NotifyObject("UpdateUserConfigrations", UserConfiguration);
                     }, colorName);
                 }

@@ -116,6 +116,7 @@ namespace Client.Modules.Components.Views
 				SetRich(target, rich);
 				trange.ClearAllProperties();
 				(rich.DataContext as MFModel).Target = target;
+				ViewModel.MainListsFileClone.First(T => T.Id == varFileItem.Id).Target = target;
 				if (SameIndex >= 1)
 				{
 					SameIndex--;
@@ -149,6 +150,7 @@ namespace Client.Modules.Components.Views
 				{
 					IT.Target = IT.Target.Replace(CacheService.Current.FindText, CacheService.Current.ReplaceText);
 				});
+				ViewModel.MainListsFileClone.ForEach(IT => IT.Target = IT.Target.Replace(CacheService.Current.FindText, CacheService.Current.ReplaceText));
 
 				VRiches.ForEach(rich =>
 				{

@@ -1,4 +1,3 @@
-using Client.Modules.Components.Tools;
 using Client.Modules.Components.ViewModels;
 using System;
 using System.Linq;

@@ -1,9 +1,5 @@
-using Client.Modules.Components.Interface;
-using Lib.Base.Foundation;
-using Microsoft.Expression.Drawing.Core;
 using System.Windows;
 using System.Windows.Controls;
-using Client.Modules.Components.Pages;
 
 
 namespace Client.Modules.Components.Views
