@@ -1,5 +1,6 @@
 // Stand-in for System.Windows.Interactivity's triggers and trigger actions (Blend SDK, not served here).
 using System.Reflection;
+using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media.Animation;
 
@@ -133,5 +134,35 @@ namespace System.Windows.Interactivity
         }
 
         private void OnEvent(object sender, EventArgs e) => InvokeActions(e);
+    }
+
+    /// <summary>Executes Command with CommandParameter when its trigger fires.</summary>
+    public sealed class InvokeCommandAction : TriggerAction<DependencyObject>
+    {
+        public static readonly DependencyProperty CommandProperty =
+            DependencyProperty.Register("Command", typeof(ICommand), typeof(InvokeCommandAction), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty CommandParameterProperty =
+            DependencyProperty.Register("CommandParameter", typeof(object), typeof(InvokeCommandAction), new PropertyMetadata(null));
+
+        public ICommand Command
+        {
+            get => (ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
+
+        protected override void Invoke(object parameter)
+        {
+            if (Command != null && Command.CanExecute(CommandParameter))
+            {
+                Command.Execute(CommandParameter);
+            }
+        }
     }
 }

@@ -41,7 +41,11 @@ namespace Client.Basic
         /// <summary>
         /// 自定义的Icon，设定该项之后，取ProductInfo下的ClientId值作为Icon名字
         /// </summary>
-        Custom
+        Custom,
+        /// <summary>
+        /// 白色火焰背景的Icon（回到登录界面时）
+        /// </summary>
+        WhiteFireBackGround
     }
 
 }

@@ -2,6 +2,7 @@
 using System.Windows;
 using Prism.Events;
 using Prism.Modularity;
+using Prism.Regions;
 using Unity;
 using Unity.Lifetime;
 
@@ -39,6 +40,7 @@ namespace Prism.Unity
             Container.RegisterInstance(ModuleCatalog);
             Container.RegisterType<IEventAggregator, EventAggregator>(new ContainerControlledLifetimeManager());
             Container.RegisterType<IModuleManager, ModuleManager>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<IRegionManager, RegionManager>(new ContainerControlledLifetimeManager());
         }
 
         protected abstract DependencyObject CreateShell();

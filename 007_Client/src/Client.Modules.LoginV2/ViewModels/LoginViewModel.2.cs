@@ -1,17 +1,11 @@
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Func;
-using Client.Common.Models;
 using Client.Common.ViewModel;
 using Client.Controls.ViewModel;
 using Client.EntityModels;
 using Client.EntityModels.Enums;
-using Client.Modules.Components.Event;
-using Client.Modules.Components.Model;
-using Client.MVVM;
 using Client.Service.WcfService;
 using Newtonsoft.Json;
-using static Client.Common.Configs;
 using static Client.Service.WcfService.LocalClientService;
 
 namespace Client.Modules.LoginV2.ViewModels

@@ -4,11 +4,9 @@ using Client.Common.Transition;
 using Client.Controls.Base;
 using Client.Controls.Themes;
 using Client.EntityModels.Enums;
-using Client.EntityModels.Project;
 using Client.MapModels;
 using Core.Model;
 using Lib.Log;
-using Lib.Model;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json.Linq;
 using Prism.Interactivity.InteractionRequest;
@@ -31,16 +29,13 @@ using System.Windows.Controls;
 using Client.Basic;
 using Newtonsoft.Json;
 using Client.Service.StaticService;
-using Client.Controls.Exceptions;
-using Client.Common.Base_Core;
-using Client.MapModels.Login;
+using TranslateMode = Client.Service.StaticService.TranslateMode;
 using Core.ClientService.DataContract;
 
 namespace Client.Modules.LoginV2.ViewModels
 {
     public partial class LoginViewModel : ViewModelBase
     {
-        private bool _isHasFile;
         public bool IsHasFile
         {
             get { return _isHasFile; }
@@ -54,7 +49,6 @@ namespace Client.Modules.LoginV2.ViewModels
             }
         }
 
-        private bool _isExpandLang;
         public bool IsExpandLang
         {
             get { return _isExpandLang = IsExpandLeft || IsExpandRight; }
@@ -68,7 +62,6 @@ namespace Client.Modules.LoginV2.ViewModels
             }
         }
 
-        private ObservableCollection<DemoModel> _FileDemoModels;
 
         public ObservableCollection<DemoModel> FileDemoModels
         {
@@ -76,7 +69,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _FileDemoModels = value; RaisePropertyChanged(nameof(FileDemoModels)); }
         }
 
-        private ObservableCollection<UIModel> _logoUIModels;
 
         public ObservableCollection<UIModel> LogoUIModels
         {
@@ -84,7 +76,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _logoUIModels = value; RaisePropertyChanged(nameof(LogoUIModels)); }
         }
 
-        private UIModel _RightGridModel;
 
         public UIModel RightGridModel
         {
@@ -92,7 +83,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _RightGridModel = value; RaisePropertyChanged(nameof(RightGridModel)); }
         }
 
-        UIModel _LeftGridModel;
 
         public UIModel LeftGridModel
         {
@@ -100,7 +90,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _LeftGridModel = value; RaisePropertyChanged(nameof(LeftGridModel)); }
         }
 
-        UIModel _TopGridModel;
 
         public UIModel TopGridModel
         {
@@ -108,7 +97,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _TopGridModel = value; RaisePropertyChanged(nameof(TopGridModel)); }
         }
 
-        UIModel _UITransModel;
 
         public UIModel UITransModel
         {
@@ -116,7 +104,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _UITransModel = value; RaisePropertyChanged(nameof(UITransModel)); }
         }
 
-        UIModel _LoginInputModel;
 
         public UIModel LoginInputModel
         {
@@ -124,7 +111,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _LoginInputModel = value; RaisePropertyChanged(nameof(LoginInputModel)); }
         }
 
-        string _CulName;
 
         public string CulName
         {
@@ -132,7 +118,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _CulName = value; RaisePropertyChanged(nameof(CulName)); }
         }
 
-        UIModel _SplitFileModel;
 
         public UIModel SplitFileModel
         {
@@ -140,7 +125,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _SplitFileModel = value; RaisePropertyChanged(nameof(SplitFileModel)); }
         }
 
-        UIModel _MenuModel;
 
         public UIModel MenuModel
         {
@@ -148,7 +132,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _MenuModel = value; RaisePropertyChanged(nameof(MenuModel)); }
         }
 
-        UIModel _StartLogoModel;
 
         public UIModel StartLogoModel
         {
@@ -156,7 +139,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _StartLogoModel = value; RaisePropertyChanged(nameof(StartLogoModel)); }
         }
 
-        UIModel _NotifyModel;
 
         public UIModel NotifyModel
         {
@@ -164,7 +146,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _NotifyModel = value; RaisePropertyChanged(nameof(NotifyModel)); }
         }
 
-        RotateDirection _Direction;
 
         public RotateDirection Direction
         {
@@ -172,7 +153,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _Direction = value; RaisePropertyChanged(nameof(Direction)); }
         }
 
-        bool _ShowFirstMemory;
 
         public bool ShowFirstMemory
         {
@@ -183,7 +163,6 @@ namespace Client.Modules.LoginV2.ViewModels
             }
         }
 
-        bool _IsNotConnecting;
         public bool IsNotConnecting
         {
             get { return _IsNotConnecting = !IsUpdateConnecting || !IsClientConnecting; }
@@ -193,14 +172,12 @@ namespace Client.Modules.LoginV2.ViewModels
             }
         }
         #region 客户端连接
-        bool _IsUpdateConnecting;
         public bool IsUpdateConnecting
         {
             get { return _IsUpdateConnecting; }
             set { _IsUpdateConnecting = value; RaisePropertyChanged(nameof(IsUpdateConnecting)); RaisePropertyChanged(nameof(IsNotConnecting)); }
         }
 
-        bool _IsClientConnecting;
 
         public bool IsClientConnecting
         {
@@ -211,7 +188,6 @@ namespace Client.Modules.LoginV2.ViewModels
 
         #endregion
 
-        UserInfoVModel userInfoVModel;
 
         public UserInfoVModel UserInfo
         {
@@ -219,27 +195,23 @@ namespace Client.Modules.LoginV2.ViewModels
             set { userInfoVModel = value; RaisePropertyChanged(nameof(UserInfo)); }
         }
 
-        bool _ShowSplitTranslatedInfo;
         public bool ShowSplitTranslatedInfo
         {
             get { return _ShowSplitTranslatedInfo; }
             set { _ShowSplitTranslatedInfo = value; RaisePropertyChanged(nameof(ShowSplitTranslatedInfo)); }
         }
-        string _SplitTranslatedFileName;
         public string SplitTranslatedFileName
         {
             get { return _SplitTranslatedFileName; }
             set { _SplitTranslatedFileName = value; RaisePropertyChanged(nameof(SplitTranslatedFileName)); }
         }
 
-        UserConfigVModel userConfig;
         public UserConfigVModel UserConfig
         {
             get { return userConfig; }
             set { userConfig = value; RaisePropertyChanged(nameof(UserConfig)); }
         }
 
-        string _backImagePath;
 
         public string BackImagePath
         {
@@ -247,7 +219,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _backImagePath = value; RaisePropertyChanged(nameof(BackImagePath)); }
         }
 
-        string _NotifyName;
 
         public string NotifyName
         {
@@ -255,7 +226,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _NotifyName = value; RaisePropertyChanged(nameof(NotifyName)); }
         }
 
-        ObservableCollection<MenuInfoVModel> _mainmenus;
         /// <summary>
         /// 主菜单
         /// </summary>
@@ -271,7 +241,6 @@ namespace Client.Modules.LoginV2.ViewModels
             }
         }
 
-        ObservableCollection<MenuInfoVModel> _menus;
 
         public ObservableCollection<MenuInfoVModel> Menus
         {
@@ -279,7 +248,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _menus = value; RaisePropertyChanged(nameof(Menus)); }
         }
 
-        bool _OpenCapsLock;
 
         public bool OpenCapsLock
         {
@@ -287,13 +255,11 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _OpenCapsLock = value; RaisePropertyChanged(nameof(OpenCapsLock)); }
         }
 
-        bool _isSplit;
         public bool IsSplit
         {
             get { return _isSplit; }
             set { _isSplit = value; RaisePropertyChanged(nameof(IsSplit)); }
         }
-        ObservableCollection<MenuInfoVModel> _NotifyMenus;
 
         public ObservableCollection<MenuInfoVModel> NotifyMenus
         {
@@ -303,7 +269,6 @@ namespace Client.Modules.LoginV2.ViewModels
 
         public bool IsFirstMemoryShow { get; set; }
 
-        CountryRegion _CountryRegion;
 
         public CountryRegion CountryRegion
         {
@@ -311,7 +276,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _CountryRegion = value; RaisePropertyChanged(nameof(CountryRegion)); }
         }
 
-        ObservableCollection<FlagInfoVModel> _FlagLists;
 
         public ObservableCollection<FlagInfoVModel> FlagLists
         {
@@ -319,7 +283,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _FlagLists = value; RaisePropertyChanged(nameof(FlagLists)); }
         }
 
-        FlagInfoVModel _leftFlag;
 
         public FlagInfoVModel LeftFlag
         {
@@ -327,7 +290,6 @@ namespace Client.Modules.LoginV2.ViewModels
             set { _leftFlag = value; RaisePropertyChanged(nameof(LeftFlag)); }
         }
 
-        FlagInfoVModel _rightFlag;
 
         public FlagInfoVModel RightFlag
         {
@@ -415,7 +377,7 @@ namespace Client.Modules.LoginV2.ViewModels
             var translateMode = CheckExtend<TranslateMode>(lastLoginUser.ExtendInfo, "TranslateMode", out isNull);
             if (isNull)
             {
-                LocalClientService.SaveTranslateMode(lastLoginUser, TranslateMode.TaskDevider);
+                LocalClientService.SaveTranslateMode(lastLoginUser, TranslateMode.exactmode);
             }
             else
             {
@@ -427,7 +389,7 @@ namespace Client.Modules.LoginV2.ViewModels
         {
             CacheService.Current.ThemeName = lastLoginUser.ThemeName;
             CacheService.Current.ColorName = lastLoginUser.ColorName;
-            InitAni(lastLoginUser.EffectType == EffectType.zero);
+            InitAni(lastLoginUser.EffectType == EffectType.SpeedAni);
             SetUILang(lastLoginUser.UserName.ToLower());
             InitThemeStyles(lastLoginUser.UserName.ToLower());
             bool SetDataSuccess = true;
@@ -557,7 +519,7 @@ namespace Client.Modules.LoginV2.ViewModels
         public void ToBubbles()
         {
             #region 启动动画切换
-            if (CountryBase.CountryRegion == CountryRegion.US)
+            if (CountryBase.CountryRegion == CountryRegion.English)
             {
                 if (StartLogoModel is UIFireLogoModel)
                 {

@@ -2,7 +2,6 @@ using Client.Common;
 using Client.Common.ViewModel;
 using Client.Controls.ViewModel;
 using Client.Service.WcfService;
-using Prism.Services.Dialogs;
 
 namespace Client.Modules.LoginV2.ViewModels
 {

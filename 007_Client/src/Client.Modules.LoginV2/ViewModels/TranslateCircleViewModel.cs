@@ -34,7 +34,7 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 IsStartTrans = false;
                 IsHasFile = true;
-                this.UIModel = new UILogedMenuModel() { FileType = (TransFileType)obj };
+                this.UIModel = new UILogedMenuModel() { FileType = (TransFileType?)obj };
 
             });
             this.ToMenuCommand = new RelayCommand(() =>
@@ -371,7 +371,7 @@ namespace Client.Modules.LoginV2.ViewModels
                 isBilingual = IsDoubleLang,
                 isSrcBefore = IsBeforePagrah,
                 isSaveDebugXlsx = CacheService.Current.IsDebug,
-                translateMode = CacheService.Current.TranslateMode == Client.Service.StaticService.TranslateMode.带格式翻译文本 ? Core.Model.TranslateMode.OptimizeQuality : Core.Model.TranslateMode.OptimizeSpeed,
+                translateMode = CacheService.Current.TranslateMode == Client.Service.StaticService.TranslateMode.exactmode ? Core.Model.TranslateMode.OptimizeQuality : Core.Model.TranslateMode.OptimizeSpeed,
                 splitPages = CacheService.Current.SplitPages,
                 token = cancelTokenSource.Token
             };
@@ -397,7 +397,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     isBilingual = IsDoubleLang,
                     isSrcBefore = IsBeforePagrah,
                     isSaveDebugXlsx = CacheService.Current.IsDebug,
-                    translateMode = CacheService.Current.TranslateMode == Client.Service.StaticService.TranslateMode.带格式翻译文本 ? Core.Model.TranslateMode.OptimizeQuality : Core.Model.TranslateMode.OptimizeSpeed,
+                    translateMode = CacheService.Current.TranslateMode == Client.Service.StaticService.TranslateMode.exactmode ? Core.Model.TranslateMode.OptimizeQuality : Core.Model.TranslateMode.OptimizeSpeed,
                     splitPages = CacheService.Current.SplitPages,
                     token = cancelTokenSourceAgain.Token
                 };

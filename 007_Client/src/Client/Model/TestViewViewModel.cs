@@ -4,7 +4,6 @@ using Prism.Commands;
 using Prism.Events;
 using Prism.Interactivity.InteractionRequest;
 using Prism.Regions;
-using Prism.Services.Dialogs;
 
 namespace Client.Modules.LoginV2.ViewModels
 {

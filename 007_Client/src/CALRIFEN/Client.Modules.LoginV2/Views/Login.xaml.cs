@@ -9,7 +9,6 @@ using Client.Modules.LoginV2.ViewModels;
 using Client.Service.StaticService;
 using Client.Common.Transition;
 using Client.EntityModels.Enums;
-using Client.WindowsServices;
 using Core.ClientService.DataContract;
 using Core.Model;
 using Lib.Log;
@@ -34,10 +33,8 @@ using System.Reactive.Linq;
 using Client.Controls.Themes;
 using Client.Controls.Base;
 using System.ComponentModel;
-using Client.Controls.Animation;
 using System.Runtime.CompilerServices;
 using Client.Controls.Extensions;
-using Client.Controls.Prism;
 
 namespace Client.Modules.LoginV2.Views
 {
@@ -68,7 +65,7 @@ namespace Client.Modules.LoginV2.Views
         bool fromOverChanged = true;
         void Login_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.CN)
+            if (CountryBase.CountryRegion == CountryRegion.China)
             {
                 topbr.Visibility = Visibility.Collapsed;
             }
@@ -341,7 +338,7 @@ namespace Client.Modules.LoginV2.Views
 
         private void HandleLeftCorner()
         {
-            if (TaskBarLocation != TaskBarLocation.TOP)
+            if (TaskBarLocation != TaskBarLocation.LEFT)
             {
                 MoveDirection = AnimationHelper.MoveDirection.Left;
                 ToCornerLeft();
@@ -948,7 +945,7 @@ namespace Client.Modules.LoginV2.Views
         private void NewLoginUI()
         {
             ViewModel.MenuModel = new UINoneModel();
-            if (CountryBase.CountryRegion == CountryRegion.CN)
+            if (CountryBase.CountryRegion != CountryRegion.English)
             {
                 ViewModel.StartLogoModel = new UIFireSGLogoModel();
             }

@@ -1,4 +1,3 @@
-using Client.Basic.Extessions;
 using Client.Common;
 using Client.Common.Prism;
 using Client.Common.Transition;
@@ -16,17 +15,10 @@ using System.Windows.Interactivity;
 using System.Windows.Media.Animation;
 using static Client.Common.Base.EventAggregatorHelper;
 using static Client.Common.Base.PrismAsyncHelper;
-using static Client.Common.SystemHelper;
-using static Client.Common.WinHelper;
-using Client.Common.Attched;
 using Client.Common.Base;
 using Client.Controls.AnimationHelper;
 using Client.Basic;
-using Client.Basic.Converters;
-using Client.Basic.Domains;
 using Client.EntityModels.Enums;
-using Client.Service.StaticService.DomainService;
-using Client.Models.MapModels;
 using Client.Service.WcfService;
 
 namespace Client.Modules.LoginV2.Views
@@ -454,7 +446,7 @@ namespace Client.Modules.LoginV2.Views
 
         private void Logo_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.韩语)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 (sender as FrameworkElement).Visibility = Visibility.Collapsed;
             }
@@ -465,7 +457,7 @@ namespace Client.Modules.LoginV2.Views
         }
         private void KRLogo_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.韩语)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 (sender as FrameworkElement).Visibility = Visibility.Visible;
             }
@@ -482,7 +474,7 @@ namespace Client.Modules.LoginV2.Views
 
         private void TextBlock_Loaded(object sender, RoutedEventArgs e)
         {
-            if (Service.StaticService.CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.Exact)
+            if (Service.StaticService.CacheService.Current.TranslateMode == Service.StaticService.TranslateMode.exactmode)
             {
                 (sender as TextBlock).Text = LanguageManager.Lang.StringLabel_ExactTranslateShort;
                 (sender as TextBlock).ToolTip = LanguageManager.Lang.StringMenu_ExactMode;

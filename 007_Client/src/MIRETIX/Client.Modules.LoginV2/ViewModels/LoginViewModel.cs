@@ -1,7 +1,5 @@
 using Client.Common;
 using Client.Common.Base;
-using Client.Common.Extentions;
-using Client.Common.View;
 using Client.Common.ViewModel;
 using Client.EntityModels.Enums;
 using Client.EntityModels.Login;
@@ -173,7 +171,7 @@ namespace Client.Modules.LoginV2.ViewModels
         }
         private void OnTranslateFileTypeChanged(object Arg)
         {
-            this.TransFileType = (TransFileType)Arg;
+            this.TransFileType = (TransFileType?)Arg ?? this.TransFileType;
             this.IsHasFile = true;
         }
         private void OnTranslatePercentChanged(object Arg)

@@ -128,7 +128,7 @@ namespace Client.Modules.LoginV2.ViewModels
             string lang = config == null ? CacheService.Current.SepicalLang : config.UILang;
             if (lang != "zh-CN" && lang != "ko-KR" && lang != "en-US")
             {
-                if (CountryBase.CountryRegion == CountryRegion.Korea)
+                if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
                 {
                     lang = "ko-KR";
                 }
@@ -434,6 +434,7 @@ namespace Client.Modules.LoginV2.ViewModels
 
                 MenuInfoVModel exit = this.Menus.FirstOrDefault(T => T.Tag.ToString() == "exit");
                 CodeExtessions.TrueAction(exit != null, () => this.SetExitMenu(exit));
+                this.InitializeMenu();
             });
         }
     }

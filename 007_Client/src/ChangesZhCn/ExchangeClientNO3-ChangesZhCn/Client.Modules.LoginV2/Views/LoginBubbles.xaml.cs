@@ -22,7 +22,7 @@ namespace Client.Modules.LoginV2.Views
         }
         public void Init()
         {
-            if (CountryBase.CountryRegion == CountryRegion.CN)
+            if (CountryBase.CountryRegion == CountryRegion.China)
             {
                 (this.Resources["Wave"] as Storyboard).Begin();
                 (this.Resources["OuterDots"] as Storyboard).Begin();
@@ -36,7 +36,7 @@ namespace Client.Modules.LoginV2.Views
         }
         private void KRLogin_Loaded(object sender, RoutedEventArgs e)
         {
-            if (CountryBase.CountryRegion == CountryRegion.KR)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 this.KRLogin.Visibility = Visibility.Visible;
                 CNLogin.Visibility = Visibility.Collapsed;

@@ -21,7 +21,7 @@ namespace Client.Modules.LoginV2.Views
                 new PropertyChangedCallback((sender, e) =>
                 {
                     Logo item = sender as Logo;
-                    if (CountryBase.CountryRegion == CountryRegion.KR)
+                    if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
                     {
                         item.gpath.Visibility = Visibility.Collapsed;
                         item.PGrid.Visibility = Visibility.Collapsed;
@@ -51,7 +51,7 @@ namespace Client.Modules.LoginV2.Views
                 new PropertyChangedCallback((sender, e) =>
                 {
                     Logo item = sender as Logo;
-                    if (CountryBase.CountryRegion == CountryRegion.KR)
+                    if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
                     {
                         item.gpath.Visibility = Visibility.Collapsed;
                         item.PGrid.Visibility = Visibility.Collapsed;
@@ -84,7 +84,7 @@ namespace Client.Modules.LoginV2.Views
         private void gpath_Loaded(object sender, RoutedEventArgs e)
         {
             Logo me = this;
-            if (CountryBase.CountryRegion == CountryRegion.KR)
+            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
             {
                 me.gpath.Visibility = Visibility.Collapsed;
                 me.PGrid.Visibility = Visibility.Collapsed;
@@ -95,7 +95,7 @@ namespace Client.Modules.LoginV2.Views
             {
                 me.PGrid.Visibility = Visibility.Collapsed;
                 me.gpath.Visibility = Visibility.Visible;
-                if (CountryBase.CountryRegion == CountryRegion.KR)
+                if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
                 {
                     return;
                 }

@@ -1,7 +1,5 @@
 using Client.Basic;
 using Client.Common;
-using Client.Common.Helper;
-using Client.Common.Others;
 using Client.Common.Transition;
 using Client.Common.ViewModel;
 using System;
@@ -13,11 +11,8 @@ using System.Windows.Input;
 using Client.Service.WcfService;
 using Client.Controls.Base;
 using Prism.Events;
-using Client.Servicrs;
 using System.Windows.Controls;
 using Core.Model;
-using ConnectionStatusCheck;
-using EntityManager;
 using Lib.Log;
 using Client.EntityModels;
 using System.Windows.Threading;
@@ -37,9 +32,9 @@ namespace Client.Modules.LoginV2.ViewModels
         public LocalClientService LocalClientService = new LocalClientService();
         string LastUserName = "";
 
-        Action<object> ShowMessageInfoAction;
-        Action<object> ShowEnsureMessageInfo;
-        Action<object> ConfirmMessageInfoAction;
+        Action<dynamic> ShowMessageInfoAction;
+        Action<dynamic> ShowEnsureMessageInfo;
+        Action<dynamic> ConfirmMessageInfoAction;
 
         Action<object> CloseFirstMemoryAction;
         Action<object> ToFailedLoginAction;
@@ -50,30 +45,20 @@ namespace Client.Modules.LoginV2.ViewModels
         Action<object> UpdateTranslateFileNameAction;
 
         Action<object> ShowSettingAction;
-        Action<object> ShowSetLangAction;
+        Action<dynamic> ShowSetLangAction;
         Action<object> SetThemeAction;
-        Action<object> SetThemeColorAction;
+        Action<dynamic> SetThemeColorAction;
         Action<object> SetEnableAniAction;
         Action<object> ShowModifyPasswordAction;
         Action<object> ShowChatAddressAction;
         Action<object> UpdateFlagsAction;
-        Action<object> ShowMemoriesAndFilesAction;
+        Action<dynamic> ShowMemoriesAndFilesAction;
         Action<object> ShowAddMemoryAction;
         Action<object> ShowAboutTELBEZOAction;
         Action<object> ShowSplitTranslatedAction;
 
         private bool ReConnected = false;
 
-        public InteractionRequest<ICallBackNotification> CallThemeColorSettingsRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> TestRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallFirstMemoryRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallSelectLangRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallSelectTransTypeRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallSettingRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallModifyPasswordRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallChatAddressPasswordRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallMemoriesAndFilesRequest { get; set; }
-        public InteractionRequest<ICallBackNotification> CallAboutTELBEZORequest { get; set; }
 
         private ICommand _endCommand;
         private ICommand _LeftEndCommand;

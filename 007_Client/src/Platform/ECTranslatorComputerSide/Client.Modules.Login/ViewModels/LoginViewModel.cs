@@ -1,14 +1,7 @@
 using Client.Basic;
 using Client.Common;
-using Client.Common.AttachProperties;
 using Client.Common.Base;
-using Client.Common.BLL;
 using Client.Common.Extessions;
-using Client.Common.Logger;
-using Client.Common.OperationFrq;
-using Client.Common.Settings;
-using Client.Common.Settings.Encrypt;
-using Client.Common.Settings.Serializer;
 using Client.Common.ViewModel;
 using Client.Controls;
 using Client.Controls.Base;
@@ -439,7 +432,7 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 var Usercfg = LocalClientService.GetUserConfiguration((Y, K) => Y.ToLower() == UserInfo.UserName.ToLower());
                 #region 记忆切片状态
-                var TranslateMemoryMode = StaticService.CacheService.Current.TranslateMode == StaticService.TranslateMode.Split ? StaticService.TranslateMode.General : StaticService.TranslateMode.Split;
+                var TranslateMemoryMode = StaticService.CacheService.Current.TranslateMode == StaticService.TranslateMode.exactmode ? StaticService.TranslateMode.normalmode : StaticService.TranslateMode.exactmode;
                 LocalClientService.SaveTranslateMode(Usercfg, TranslateMemoryMode);
                 #endregion 记忆切片状态
             });
@@ -495,7 +488,7 @@ namespace Client.Modules.LoginV2.ViewModels
                     {
                         InitThemeStyles(UserName.ToLower());
 
-                        InitAni(Usercfg.EffectType == Client.EntityModels.Login.EffectType.One);
+                        InitAni(Usercfg.EffectType == Client.EntityModels.Login.EffectType.SpeedAni);
 
                         //切换界面语言
                         SetUILang(UserName);
@@ -712,7 +705,7 @@ namespace Client.Modules.LoginV2.ViewModels
             NotifyMenus = new ObservableCollection<MenuInfoVModel>();
             NotifyMenus = new ObservableCollection<MenuInfoVModel>(LocalClientService.GetUnLoginNotifyMenus(false));
 
-            if (CountryBase.CountryRegion == CountryRegion.SouthKorea)
+            if (CountryBase.CountryRegion != CountryRegion.English)
             {
 
                 StartLogoModel = new UIFireSGLogoModel();

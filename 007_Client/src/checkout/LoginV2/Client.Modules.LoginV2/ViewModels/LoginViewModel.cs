@@ -10,6 +10,7 @@ using Core.ClientService.Client;
 using System;
 using System.IO;
 using System.Linq;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.ViewModels
 {
@@ -21,9 +22,9 @@ namespace Client.Modules.LoginV2.ViewModels
             {
                 MenuInfoVModel translatemode = this.SettingMenu.Items.FirstOrDefault(delegate (MenuInfoVModel T)
                 {
-                    return T.Tag.ToString() == "openPath";
+                    return T.Tag.ToString() == "translatemode";
                 });
-                if (translatemode.Items != null)
+                if (translatemode?.Items != null)
                 {
                     MenuInfoVModel exactmode = translatemode.Items.FirstOrDefault(delegate (MenuInfoVModel T)
                     {

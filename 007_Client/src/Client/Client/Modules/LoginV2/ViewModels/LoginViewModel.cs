@@ -1,24 +1,15 @@
 using Client.Basic;
-using Client.Common.Attributes;
 using Client.Common.Base;
 using Client.Common.Extessions;
 using Client.Common.ViewModel;
 using Client.Controls.ViewModel;
-using Client.EntityModels.Component;
-using Client.EntityModels.DeviceType;
 using Client.EntityModels.Login;
-using Client.EntityModels.Message;
-using Client.Extessions;
 using Client.MapModels;
 using Client.Modules.Components;
 using Client.Modules.Components.Views;
-using Client.Modules.Components.Views.OneChatRoom;
-using Client.Modules.Components.Views.ToolPopup;
-using Client.RestModels.Login;
 using Client.Service;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
-using Lib.Extessions;
 using Lib.Log;
 using Newtonsoft.Json;
 using Prism.Commands;
@@ -32,6 +23,7 @@ using System.Reactive.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using System.Timers;
 using System.Windows;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.ViewModels
 {
@@ -86,13 +78,13 @@ namespace Client.Modules.LoginV2.ViewModels
                   LoginFailed();
               };
 
-            UpdateTranslateStatusAction = UpdateTranslateStatus;
+            UpdateTranslateStatusAction = OnTranslateProcessChanged;
 
-            UpdateTranslateFileTypeAction = UpdateTranslateFileType;
+            UpdateTranslateFileTypeAction = OnTranslateFileTypeChanged;
 
-            UpdateTranslatePercentAction = UpdateTranslatePercent;
+            UpdateTranslatePercentAction = OnTranslatePercentChanged;
 
-            UpdateTranslateFileNameAction = UpdateTranslateFileName;
+            UpdateTranslateFileNameAction = OnTranslateFileNameChanged;
 
             ShowSettingAction = (Arg) =>
             {

@@ -5,8 +5,6 @@ using Client.Controls.Base;
 using Client.Controls.Themes;
 using Client.EntityModels.Login;
 using Client.MapModels;
-using Client.Modules.LoginV2.Models;
-using Client.Modules.LoginV2.UIOperations;
 using Client.Modules.LoginV2.Views;
 using Client.Service;
 using Client.Service.StaticService;
@@ -19,6 +17,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.ViewModels
 {

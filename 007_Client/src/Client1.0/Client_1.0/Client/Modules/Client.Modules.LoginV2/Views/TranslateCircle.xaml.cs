@@ -11,6 +11,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using StaticService = Client.Service.StaticService;
 
 namespace Client.Modules.LoginV2.Views
 {
@@ -73,7 +74,7 @@ namespace Client.Modules.LoginV2.Views
                 !(tp.DataContext as ViewModelBase).IsTranslating
                 )
             {
-                var pars = model.Pars;
+                dynamic pars = model.Pars;
                 var vm = this.DataContext as TranslateCircleViewModel;
                 var config = vm.LocalClientService.GetUserConfiguration((name, configuration) => name == StaticService.CacheService.Current.User.UserName.ToLower());
                 vm.IsDoubleLang = config.DoubleLang != 0;
