@@ -5,11 +5,11 @@ namespace Client.EntityModels.Enums
     /// </summary>
     public enum LocationEnum
     {
-        Down,
         CENTER,
         TOPLEFT,
         TOPRIGHT,
         BOTTOMLEFT,
-        BOTTOMRIGHT
+        BOTTOMRIGHT,
+        Down
     }
 }

@@ -14,7 +14,7 @@ namespace Client.Modules.LoginV2
         public void Initialize()
         {
             var loginroot = Application.Current.MainWindow.FindName("loginroot") as Panel;
-            loginroot.Children.Add(new Login { DataContext = new LoginViewModel() });
+            loginroot.Children.Insert(0, new ContentControl { Content = new Login { DataContext = new LoginViewModel() } });
         }
     }
 }

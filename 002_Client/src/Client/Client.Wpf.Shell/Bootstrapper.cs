@@ -4,7 +4,8 @@ using Client.ICommand;
 using Client.Modules.Components;
 using Client.Modules.LoginV2;
 using Client.Wpf.Shell.Views;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Prism.Events;
 using Prism.Modularity;
 using Prism.Unity;
@@ -27,10 +28,12 @@ namespace Client.Wpf.Shell
         {
 
             Application.Current.MainWindow.Show();
+            ((LoginMain)Application.Current.MainWindow).LoadLoginAction();
         }
         protected override void ConfigureContainer()
         {
             base.ConfigureContainer();
+            Container.RegisterInstance(EventAggregatorHelper.EventAggregator);
             Container.RegisterType<IApplicationCommands, ApplicationCommands>(new ContainerControlledLifetimeManager());
             Container.RegisterInstance(typeof(IEventAggregator), "EventAggregator", this.Container.Resolve<IEventAggregator>(), new ContainerControlledLifetimeManager());
         }

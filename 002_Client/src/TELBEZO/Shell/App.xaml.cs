@@ -15,7 +15,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using Client.Basic.Basic;
-using STSdb4.WaterfallTree;
 using Update.Entry;
 using Core.Model;
 using System.Threading.Tasks;
@@ -103,7 +102,7 @@ namespace Client.Wpf.Shell
             //国家信息
             ProjectName = Assembly.GetExecutingAssembly().GetName().Name;
             CacheService.Current.ProjectName = ProjectName;
-            CountryBase.CountryRegion = CountryRegion.中国;
+            CountryBase.CountryRegion = CountryRegion.China;
 
             //是否从App.config读取
             var isStartWithConfig = GetConfig<bool>("IsStartWithConfig");
@@ -248,10 +247,6 @@ namespace Client.Wpf.Shell
             if (GetConfig<bool>("IsPreview"))
             {
                  CacheService.Current.IsPreView = true;
-            }
-            else
-            {
-                CacheService.Current.IsPreView = false;
             }
 
             MutexName = CacheService.Current.DomainType.ToString();

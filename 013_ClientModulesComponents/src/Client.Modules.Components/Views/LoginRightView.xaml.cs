@@ -1,5 +1,6 @@
 using Client.Common.Base;
 using Client.Common.ViewModel;
+using Client.MapModels;
 using Client.Service.StaticService;
 using System;
 using System.Windows;
@@ -54,6 +55,19 @@ namespace Client.Modules.Components.Views
         private void pass_GotFocus(object sender, RoutedEventArgs e)
         {
             (sender as PasswordBox).SelectAll();
+        }
+
+        private void pass_Loaded(object sender, RoutedEventArgs e)
+        {
+            (sender as PasswordBox).Password = ((sender as PasswordBox).Tag as UserInfoVModel)?.Password ?? "";
+        }
+
+        private void pass_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if ((sender as PasswordBox).Tag is UserInfoVModel user)
+            {
+                user.Password = (sender as PasswordBox).Password;
+            }
         }
 
         private void UserName_Loaded(object sender, RoutedEventArgs e)
