@@ -1,37 +1,20 @@
 using System;
-using System.Windows.Input;
 
 namespace TortaTec.Common
 {
-    public class RelayCommand : ICommand
+    /// <summary>
+    /// The explorer's command: the client's RelayCommand under the explorer's namespace.
+    /// </summary>
+    public class RelayCommand : Client.Common.ViewModel.RelayCommand
     {
-        private readonly Action<object> _execute;
-        private readonly Func<bool> _canExecute;
-
-        public RelayCommand(Action execute)
-            : this(execute, null)
+        public RelayCommand(Action execute, Func<bool> canExecute = null)
+            : base(execute, canExecute)
         {
-        }
-
-        public RelayCommand(Action execute, Func<bool> canExecute)
-        {
-            _execute = parameter => execute();
-            _canExecute = canExecute;
         }
 
         public RelayCommand(Action<object> execute)
+            : base(execute)
         {
-            _execute = execute;
         }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { CommandManager.RequerySuggested += value; }
-            remove { CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute();
-
-        public void Execute(object parameter) => _execute(parameter);
     }
 }
