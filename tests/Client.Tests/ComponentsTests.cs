@@ -22,46 +22,12 @@ namespace Client.Tests
     // MemoriesAndFilesViewModel reads LanguageManager (WPF) when it is made, so its own jobs are followed one layer down,
     // through the ClientManager calls it makes; the dialogs' view models are used as their views use them.
     [Collection("Client state")]
-    public class ComponentsTests : IDisposable
+    public class ComponentsTests : ClientStateTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "components-" + Guid.NewGuid().ToString("N"));
-        private readonly Store _store = new Store();
-        private readonly Nrpc.RpcServer<IClientService> _server;
-
-        static ComponentsTests() => Mapping.Init();
-
         public ComponentsTests()
         {
-            Directory.CreateDirectory(_dir);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
-            CacheService.Current = new CurrentInfo
-            {
-                ProjectName = "TELBEZO",
-                Version = "2.1.0.0",
-                DomainType = DomainType.Normal,
-                User = new UserInfoVModel { UserName = "alice", Password = "secret1" }
-            };
-            STSHelper.SetString(CacheService.Current.Version, CacheService.Current.DomainType, CacheService.Current.DomainPathUnique);
-            _store.AddUser(new User { Name = "alice", Password = "secret1", RemainWords = 1000 });
-            _store.AddUser(new User { Name = "bob", Password = "secret1", Encryption = UserEncryptionType.Dongle });
-            _server = TranslationServer.Program.Start(0, _store);
-            ClientManager.Init("127.0.0.1", _server.Port, Path.Combine(_dir, "temp"));
-        }
-
-        public void Dispose()
-        {
-            ClientManager.Close();
-            _server.Dispose();
-            if (Directory.Exists(_dir))
-            {
-                Directory.Delete(_dir, true);
-            }
-        }
-
-        private static async Task LoginAsync()
-        {
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "secret1", LoginApp.TELBEZO, DomainType.Normal, "zh");
+            Store.AddUser(new User { Name = "bob", Password = "secret1", Encryption = UserEncryptionType.Dongle });
+            StartServer();
         }
 
         // Runs a dialog command the way its OK button does and waits until the dialog asks to close.
@@ -106,9 +72,9 @@ namespace Client.Tests
             await LoginAsync();
             foreach (var name in new[] { "a.txt", "b.txt" })
             {
-                var src = Path.Combine(_dir, name);
+                var src = Path.Combine(Dir, name);
                 File.WriteAllText(src, "一");
-                await ClientManager.MergeTranslateFileAsync(Guid.NewGuid(), false, src, Path.Combine(_dir, "out"), TgtFileTypeForPdfOrImage.Auto, LanguageType.zs, LanguageType.en);
+                await ClientManager.MergeTranslateFileAsync(Guid.NewGuid(), false, src, Path.Combine(Dir, "out"), TgtFileTypeForPdfOrImage.Auto, LanguageType.zs, LanguageType.en);
             }
             var listed = await ClientManager.Proxy.GetFileLibsAsync(null, null, 0, 10, true, null, null, null);
             Assert.Equal(2, listed.TotalCount);
@@ -122,7 +88,7 @@ namespace Client.Tests
         [Fact]
         public async Task ChatUrlNamesTheSignedInUserAndOthersAreRefused()
         {
-            using (var chat = TranslationServer.Program.StartChat(0, _store))
+            using (var chat = TranslationServer.Program.StartChat(0, Store))
             {
                 var url = await ClientManager.CreateChatUrl(chat.BaseAddress, "alice", "secret1");
 

@@ -1,9 +1,6 @@
 using Client.EntityModels.Login;
-using Client.MapModels;
 using Client.Service.StaticService;
 using Client.Service.WcfService;
-using Core.ClientService.Client;
-using Core.ClientService.DataContract;
 using Domain = Core.ClientService.Model.Domain;
 using Core.Model;
 using System;
@@ -12,49 +9,14 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using TranslationServer;
 using Xunit;
 
 namespace Client.Tests
 {
-    // Tests that share the client's static state (CacheService, STSHelper, ClientManager) run one at a time.
-    [CollectionDefinition("Client state")]
-    public class ClientStateCollection
-    {
-    }
-
-    // LocalClientService as the view models use it, its storage in a temporary local application data folder.
+    // LocalClientService as the view models use it.
     [Collection("Client state")]
-    public class LocalClientServiceTests : IDisposable
+    public class LocalClientServiceTests : ClientStateTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "local-" + Guid.NewGuid().ToString("N"));
-
-        static LocalClientServiceTests() => Mapping.Init();
-
-        public LocalClientServiceTests()
-        {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
-            CacheService.Current = new CurrentInfo
-            {
-                ProjectName = "TELBEZO",
-                Version = "2.1.0.0",
-                DomainType = DomainType.Normal,
-                User = new UserInfoVModel { UserName = "Alice", Password = "secret" }
-            };
-            Restart();
-        }
-
-        public void Dispose()
-        {
-            if (Directory.Exists(_dir))
-            {
-                Directory.Delete(_dir, true);
-            }
-        }
-
-        // What App does at start-up: open the edition's database of this version.
-        private static void Restart() => STSHelper.SetString(CacheService.Current.Version, CacheService.Current.DomainType, CacheService.Current.DomainPathUnique);
-
         [Fact]
         public void UserConfigurationIsReadBackAfterRestart()
         {
@@ -66,7 +28,7 @@ namespace Client.Tests
 
             Assert.Equal(("Alice", "Sketch", "Red"), (config.UserName, config.ThemeName, config.ColorName));
             Assert.Equal(new[] { "zs", "en" }, config.Flags);
-            Assert.StartsWith(Path.Combine(_dir, "TELBEZO_Normal"), STSHelper.DataBase);
+            Assert.StartsWith(Path.Combine(Dir, "TELBEZO_Normal"), STSHelper.DataBase);
             Assert.Null(client.GetUserConfiguration((name, c) => name == "bob"));
         }
 
@@ -114,28 +76,15 @@ namespace Client.Tests
         [Fact]
         public async Task DomainsFromTheServerBecomeTheDomainMenu()
         {
-            var store = new Store();
-            store.AddUser(new User { Name = "alice", Password = "secret" });
-            using (var server = TranslationServer.Program.Start(0, store))
-            {
-                ClientManager.Init("127.0.0.1", server.Port, Path.Combine(_dir, "temp"));
-                try
-                {
-                    await ClientManager.ConnectAsync();
-                    await ClientManager.LoginAsync("alice", "secret", LoginApp.TELBEZO, DomainType.Normal, "zh");
-                    var client = new LocalClientService();
+            StartServer();
+            await LoginAsync();
+            var client = new LocalClientService();
 
-                    var domains = await client.GetAllDomains();
-                    var menu = await client.GetDomains();
+            var domains = await client.GetAllDomains();
+            var menu = await client.GetDomains();
 
-                    Assert.Equal(domains.Select(d => (d.Content, d.Id)), menu.Select(m => (m.Name, m.ID)));
-                    Assert.Contains(menu, m => m.Name == "金融");
-                }
-                finally
-                {
-                    ClientManager.Close();
-                }
-            }
+            Assert.Equal(domains.Select(d => (d.Content, d.Id)), menu.Select(m => (m.Name, m.ID)));
+            Assert.Contains(menu, m => m.Name == "金融");
         }
 
         [Fact]

@@ -26,56 +26,28 @@ namespace Client.Tests
     // its login (ClientManager.LoginAsync) and language pair (LocalClientService.SaveUserFlags/GetUserFlags) are the paths
     // of ClientManagerTests and LocalClientServiceTests; the empty user name is refused in LoginAction itself.
     [Collection("Client state")]
-    public class LoginV2Tests : IDisposable
+    public class LoginV2Tests : ClientStateTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "loginv2-" + Guid.NewGuid().ToString("N"));
-        private readonly Store _store = new Store();
-        private readonly Nrpc.RpcServer<IClientService> _server;
         private readonly List<MessageEventArg> _messages = new List<MessageEventArg>();
         private readonly SubscriptionToken _listening;
 
-        static LoginV2Tests() => Mapping.Init();
-
         public LoginV2Tests()
         {
-            Directory.CreateDirectory(_dir);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _dir);
-            CacheService.Current = new CurrentInfo
-            {
-                ProjectName = "TELBEZO",
-                Version = "2.1.0.0",
-                DomainType = DomainType.Normal,
-                TranslateMode = Client.Service.StaticService.TranslateMode.exactmode,
-                User = new UserInfoVModel { UserName = "alice", Password = "secret1" }
-            };
-            STSHelper.SetString(CacheService.Current.Version, CacheService.Current.DomainType, CacheService.Current.DomainPathUnique);
-            _store.AddUser(new User { Name = "alice", Password = "secret1", RemainWords = 1000 });
-            _server = TranslationServer.Program.Start(0, _store);
-            ClientManager.Init("127.0.0.1", _server.Port, Path.Combine(_dir, "temp"));
+            CacheService.Current.TranslateMode = Client.Service.StaticService.TranslateMode.exactmode;
+            StartServer();
             // Every message the view models post, in order (the views and other view models are not there).
             _listening = EventAggregatorHelper.EventAggregator.GetEvent<MessageEvent>().Subscribe(m => { lock (_messages) _messages.Add(m); }, ThreadOption.PublisherThread, true);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             _listening.Dispose();
-            ClientManager.Close();
-            _server.Dispose();
-            if (Directory.Exists(_dir))
-            {
-                Directory.Delete(_dir, true);
-            }
+            base.Dispose();
         }
 
         private List<object> Posted(string name)
         {
             lock (_messages) return _messages.Where(m => m.MessageName == name).Select(m => m.MessageData).ToList();
-        }
-
-        private static async Task LoginAsync()
-        {
-            await ClientManager.ConnectAsync();
-            await ClientManager.LoginAsync("alice", "secret1", LoginApp.TELBEZO, DomainType.Normal, "zh");
         }
 
         [Fact]
@@ -85,13 +57,13 @@ namespace Client.Tests
             await ClientManager.Proxy.AddMemoryLibAsync(1);
             var lib = (await ClientManager.Proxy.GetMemoryLibsAsync()).Single().Id;
             await ClientManager.Proxy.AddOrUpdateMemoryItemAsync(lib, LanguageType.zs, LanguageType.en, "你好", "Hello");
-            var src = Path.Combine(_dir, "drop.txt");
+            var src = Path.Combine(Dir, "drop.txt");
             File.WriteAllLines(src, new[] { "你好", "未知" });
             var circle = new TranslateCircleViewModel();
             try
             {
                 // What TranslateCircle.Init hands on from the drop (Login.HandleTrans): the file, a name beside it, the flags' pair.
-                await circle.HandleTransAction(src, Path.Combine(_dir, "drop_zs_en.txt"), LanguageType.zs, LanguageType.en);
+                await circle.HandleTransAction(src, Path.Combine(Dir, "drop_zs_en.txt"), LanguageType.zs, LanguageType.en);
             }
             finally
             {
@@ -99,7 +71,7 @@ namespace Client.Tests
             }
 
             var result = (string)Posted("UpdateTranslateFileName").Single();
-            Assert.Equal(_dir, Path.GetDirectoryName(result));
+            Assert.Equal(Dir, Path.GetDirectoryName(result));
             Assert.Equal(new[] { "Hello", "未知" }, File.ReadAllLines(result));
             Assert.Equal(new object[] { true, false }, Posted("UpdateTranslateStatus"));
             Assert.Equal(TransFileType.Txt, (TransFileType?)Posted("UpdateTranslateFileType").Single());
