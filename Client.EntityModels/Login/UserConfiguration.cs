@@ -15,7 +15,7 @@ namespace Client.EntityModels.Login
         /// 最近一次登录的用户
         /// </summary>
         public bool RecentLogin { get; set; }
-        public string UILang { get; set; }
+        public string UILang { get; set; } = "zh-CN";
         public bool EnableTransImage { get; set; }
         public double ImageOpacity { get; set; }
         public string BigImagePath { get; set; }

@@ -33,6 +33,17 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void FirstStartOnAnEmptyFolderReadsItsLocalData()
+        {
+            // As the login view's LoadedAction reads it where the client has never run: no database, no user yet.
+            var client = new LocalClientService();
+
+            Assert.False(client.InitLocalDataBase());
+            Assert.True(CacheService.Current.IsShowGuide);
+            Assert.Null(client.GetUserConfiguration((name, c) => c.RecentLogin));
+        }
+
+        [Fact]
         public async Task DefaultFlagsUntilTheUserSavesHisOwn()
         {
             var client = new LocalClientService();
@@ -117,7 +128,6 @@ namespace Client.Tests
         [Fact]
         public void UnreadableDataBaseIsReported()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(STSHelper.DataBase));
             File.WriteAllText(STSHelper.DataBase, "{ broken");
 
             Assert.Throws<STSDBException>(() => new LocalClientService().GetUserConfiguration());

@@ -26,6 +26,7 @@ namespace Client.Service.StaticService
         public static void SetString(string version, DomainType domainType, string domainPathUnique)
         {
             DataBase = Path.Combine(Folder(domainPathUnique, "DB"), CacheService.Current.ProjectName + version + "_" + domainType + ".dbl");
+            Directory.CreateDirectory(Path.GetDirectoryName(DataBase));
         }
 
         public static bool NeedClearSTSDB()
