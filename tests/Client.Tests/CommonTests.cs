@@ -2,13 +2,17 @@ using Client.Common.Base;
 using Client.Common.ViewModel;
 using Client.EntityModels.Login;
 using Newtonsoft.Json.Linq;
+using Prism.Events;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
 namespace Client.Tests
 {
+    [Collection("Client state")]
     public class CommonTests
     {
         [Fact]
@@ -44,6 +48,54 @@ namespace Client.Tests
             viewModel.UnLoadedAction();
 
             Assert.Equal(new[] { "received en-US", "callback" }, steps);
+        }
+
+        [Fact]
+        public void MessageFromAnotherThreadIsHandedToTheUIContextTheAggregatorWasMadeOn()
+        {
+            var saved = (EventAggregatorHelper.EventAggregator, SynchronizationContext.Current);
+            var ui = new QueuedContext();
+            SynchronizationContext.SetSynchronizationContext(ui);
+            try
+            {
+                // As the shell's Bootstrapper registers the aggregator made on the UI thread.
+                EventAggregatorHelper.EventAggregator = new EventAggregator();
+                var handled = new List<(object Data, SynchronizationContext Context)>();
+                var viewModel = new ViewModelBase();
+                viewModel.MessageReceive("UpdateTranslatePercent", arg => handled.Add((arg, SynchronizationContext.Current)));
+
+                MessageBase.Notify("UpdateTranslatePercent", "10");
+                Assert.Equal(new object[] { "10" }, handled.Select(h => h.Data));
+
+                var worker = new Thread(() => MessageBase.Notify("UpdateTranslatePercent", "20"));
+                worker.Start();
+                worker.Join();
+                Assert.Single(handled);
+                ui.RunPosted();
+                Assert.Equal(("20", ui), (handled[1].Data, handled[1].Context));
+            }
+            finally
+            {
+                EventAggregatorHelper.EventAggregator = saved.EventAggregator;
+                SynchronizationContext.SetSynchronizationContext(saved.Current);
+            }
+        }
+
+        // Stands for the UI thread's dispatcher: what is posted to it waits until the test runs it.
+        private class QueuedContext : SynchronizationContext
+        {
+            private readonly Queue<(SendOrPostCallback Callback, object State)> posted = new Queue<(SendOrPostCallback, object)>();
+
+            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue((d, state));
+
+            public void RunPosted()
+            {
+                while (posted.Count != 0)
+                {
+                    var (callback, state) = posted.Dequeue();
+                    callback(state);
+                }
+            }
         }
 
         [Fact]

@@ -2,9 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
+using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 
 namespace Prism.Events
 {
@@ -17,6 +16,10 @@ namespace Prism.Events
     {
         private readonly Dictionary<Type, object> events = new Dictionary<Type, object>();
 
+        // The thread that made the aggregator (the UI thread, in the shell) and its context, as Prism captures it.
+        private readonly SynchronizationContext syncContext = SynchronizationContext.Current;
+        private readonly Thread syncThread = Thread.CurrentThread;
+
         public TEventType GetEvent<TEventType>() where TEventType : new()
         {
             lock (events)
@@ -24,6 +27,11 @@ namespace Prism.Events
                 if (!events.TryGetValue(typeof(TEventType), out var e))
                 {
                     events[typeof(TEventType)] = e = new TEventType();
+                    if (e is EventBase eventBase)
+                    {
+                        eventBase.SynchronizationContext = syncContext;
+                        eventBase.SynchronizationThread = syncThread;
+                    }
                 }
                 return (TEventType)e;
             }
@@ -54,7 +62,15 @@ namespace Prism.Events
         }
     }
 
-    public class PubSubEvent<TPayload>
+    public abstract class EventBase
+    {
+        /// <summary>The context UIThread subscribers are run on: that of the thread that made the aggregator.</summary>
+        public SynchronizationContext SynchronizationContext { get; set; }
+
+        internal Thread SynchronizationThread { get; set; }
+    }
+
+    public class PubSubEvent<TPayload> : EventBase
     {
         private readonly List<Subscription> subscriptions = new List<Subscription>();
 
@@ -99,7 +115,7 @@ namespace Prism.Events
             {
                 for (var i = subscriptions.Count - 1; i >= 0; i--)
                 {
-                    var run = subscriptions[i].GetExecution();
+                    var run = subscriptions[i].GetExecution(this);
                     if (run == null) subscriptions.RemoveAt(i);
                     else executions.Add(run);
                 }
@@ -114,17 +130,12 @@ namespace Prism.Events
             public ThreadOption ThreadOption;
             public SubscriptionToken Token;
 
-            /// <summary>Kept apart so publishing on other threads needs no WPF assembly.</summary>
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            private static void OnUIThread(Action<TPayload> action, TPayload payload)
-            {
-                var dispatcher = Application.Current?.Dispatcher;
-                if (dispatcher != null) dispatcher.BeginInvoke(action, payload);
-                else action(payload);
-            }
-
-            /// <summary>What publishing runs for this subscriber, or null once its action or filter has been collected.</summary>
-            public Action<TPayload> GetExecution()
+            /// <summary>
+            /// What publishing runs for this subscriber, or null once its action or filter has been collected.
+            /// A UIThread subscriber published to from another thread is posted to the owner's context, without waiting;
+            /// on the owner's own thread, or with no context, it runs at once.
+            /// </summary>
+            public Action<TPayload> GetExecution(EventBase owner)
             {
                 var action = (Action<TPayload>)Action.Target;
                 var filter = (Predicate<TPayload>)Filter?.Target;
@@ -134,8 +145,8 @@ namespace Prism.Events
                     if (filter != null && !filter(payload)) return;
                     switch (ThreadOption)
                     {
-                        case ThreadOption.UIThread:
-                            OnUIThread(action, payload);
+                        case ThreadOption.UIThread when owner.SynchronizationContext != null && Thread.CurrentThread != owner.SynchronizationThread:
+                            owner.SynchronizationContext.Post(_ => action(payload), null);
                             break;
                         case ThreadOption.BackgroundThread:
                             Task.Run(() => action(payload));
