@@ -14,7 +14,8 @@ namespace TranslationServer
 {
     /// <summary>
     /// The chat web endpoints WebAppClient calls: sign-in checks a password user of the store and keeps the session in a cookie,
-    /// the chat URL it creates names the signed-in user, sign-out ends the session. The chat URL answers with a page naming the user.
+    /// the chat URL it creates names the signed-in user, sign-out ends the session. The chat URL answers with a page naming the user,
+    /// the root (the client's ChatAddress setting) with the same page.
     /// </summary>
     public class ChatService : IDisposable
     {
@@ -99,6 +100,7 @@ namespace TranslationServer
                     }
                     Json(context.Response, 200, true);
                     break;
+                case "":
                 case "/Chat":
                     var name = WebUtility.HtmlEncode(request.QueryString["user"]);
                     Reply(context.Response, 200, "text/html", $"<html><head><title>TELBEZO chat</title></head><body><h1>TELBEZO chat</h1><p>{name}</p></body></html>");

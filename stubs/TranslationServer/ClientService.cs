@@ -130,10 +130,17 @@ namespace TranslationServer
 
         public Task AddMemoryLibAsync(int domainId) => Locked(user =>
         {
-            var domain = _store.Domains.FirstOrDefault(d => d.Id == domainId) ?? throw new ServerException($"Domain {domainId} does not exist.");
             if (user.MemoryLibs.Any(l => l.DomainId == domainId)) throw new ServerException("The memory library already exists.");
-            user.MemoryLibs.Add(new MemoryLibData { Id = _store.NextId(), DomainId = domainId, Name = domain.Content });
+            NewMemoryLib(user, domainId);
         });
+
+        private MemoryLibData NewMemoryLib(User user, int domainId)
+        {
+            var domain = _store.Domains.FirstOrDefault(d => d.Id == domainId) ?? throw new ServerException($"Domain {domainId} does not exist.");
+            var lib = new MemoryLibData { Id = _store.NextId(), DomainId = domainId, Name = domain.Content };
+            user.MemoryLibs.Add(lib);
+            return lib;
+        }
 
         public Task<List<MemoryLib>> GetMemoryLibsAsync() => Locked(user => user.MemoryLibs.Select(l => new MemoryLib
         {
@@ -230,7 +237,7 @@ namespace TranslationServer
         public Task AddOrUpdateMemoryItemsAsync(int domainId, long fileLibId, List<MemoryItemForAdd> items) => Locked(user =>
         {
             var file = FileLib(user, fileLibId).File;
-            var lib = user.MemoryLibs.FirstOrDefault(l => l.DomainId == domainId) ?? throw new ServerException($"No memory library for domain {domainId}.");
+            var lib = user.MemoryLibs.FirstOrDefault(l => l.DomainId == domainId) ?? NewMemoryLib(user, domainId);
             foreach (var item in items) AddOrUpdate(lib, file.SrcLanguageType, file.TgtLanguageType, item.SrcContent, item.TgtContent);
         });
 

@@ -365,7 +365,7 @@ namespace Client.Modules.LoginV2.ViewModels
         private void CheckExtendInfo(UserConfigurationVModel lastLoginUser)
         {
             bool isNull;
-            var IsShowAdorner = CheckExtend<bool>(lastLoginUser.ExtendInfo, "IsShowAdorner", out isNull);
+            var IsShowAdorner = CheckExtend<bool>(lastLoginUser.ExtendInfo, "ShowAdorner", out isNull);
             if (isNull)
             {
                 CacheService.Current.ShowAdorner = false;

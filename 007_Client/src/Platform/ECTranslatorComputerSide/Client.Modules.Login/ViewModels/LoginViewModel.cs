@@ -498,7 +498,7 @@ namespace Client.Modules.LoginV2.ViewModels
                         StaticService.CacheService.Current.ImagePath = Usercfg.BigImagePath;
 
                         var IsForceProShowAdornerError = false;
-                        var IsShowAdorner = this.CheckExtend<bool>(Usercfg.ExtendInfo, "IsShowAdorner", out IsForceProShowAdornerError);
+                        var IsShowAdorner = this.CheckExtend<bool>(Usercfg.ExtendInfo, "ShowAdorner", out IsForceProShowAdornerError);
                         if (IsForceProShowAdornerError)
                         {
                             StaticService.CacheService.Current.ShowAdorner = false;
