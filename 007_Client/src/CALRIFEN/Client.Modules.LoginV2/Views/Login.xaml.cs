@@ -1349,7 +1349,7 @@ namespace Client.Modules.LoginV2.Views
             var config = ViewModel.LocalClientService.GetUserConfig().Result;
             string desired = System.IO.Path.GetDirectoryName(fileName);
             string des = $"{CacheService.Current.Flags.FirstOrDefault(T => T.IsSourceLang).LangCode}_{CacheService.Current.Flags.FirstOrDefault(T => T.IsTargetLang).LangCode}".ToLower();
-            string filePath = System.IO.Path.Combine(desired, shortFileName.Replace("."+fileType, "_" + des + "."+fileType).Replace("\\", ""));
+            string filePath = System.IO.Path.Combine(desired, System.IO.Path.GetFileNameWithoutExtension(shortFileName) + "_" + des + System.IO.Path.GetExtension(shortFileName));
             Lib.Log.Log.Debug("HandleTransFile!-> 01");
 
             SourcePath = fileName;
