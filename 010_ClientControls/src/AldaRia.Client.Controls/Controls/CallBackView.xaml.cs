@@ -24,8 +24,8 @@ namespace Client.Controls.Controls
             {
                 if (!(obj is null))
                 {
-                    obj.Left = (Screen.PrimaryScreen.WorkingArea.Width - obj.RenderSize.Width) / 2;
-                    obj.Top = (Screen.PrimaryScreen.WorkingArea.Height - obj.RenderSize.Height) / 2;
+                    obj.Left = (SystemParameters.WorkArea.Width - obj.RenderSize.Width) / 2;
+                    obj.Top = (SystemParameters.WorkArea.Height - obj.RenderSize.Height) / 2;
                 }
             }, 0.001);
             
