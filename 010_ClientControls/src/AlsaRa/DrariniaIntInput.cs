@@ -17,6 +17,7 @@ namespace AlsaRa
     public class DrariniaIntInput : Control
     {
         private bool isLoad { get; set; }
+        private bool valueInitialized;
         public bool AllowEmpty { get; set; }
         private Regex regex = new Regex("^[0-9]*$");
         static DrariniaIntInput()
@@ -57,9 +58,17 @@ namespace AlsaRa
         {
             base.OnApplyTemplate();
             isLoad = true;
-            this.Loaded += (s, e) => {
-                LoadAction();
-            };
+            if (!valueInitialized)
+            {
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, e) => {
+                    this.Loaded -= onLoaded;
+                    if (valueInitialized) return;
+                    valueInitialized = true;
+                    LoadAction();
+                };
+                this.Loaded += onLoaded;
+            }
             var tb = this.GetTemplateChild("tb") as TextBox;
             var tg = this.GetTemplateChild("tg") as ToggleButton;
             var pop = this.GetTemplateChild("pop") as Popup;
@@ -192,6 +201,11 @@ namespace AlsaRa
                 {
                     Lib.Log.Log.Error(e);
                     Value = MinValue;
+                }
+                catch (OverflowException e)
+                {
+                    Lib.Log.Log.Error(e);
+                    tb.Text = MaxValue.ToString();
                 }
             }
         }
