@@ -230,8 +230,8 @@ namespace Client.Controls.Attched
         {
             var target = RecivcedControl;
             var windhost = sender as FrameworkElement;
-            var rect1 = new Rect(target.TranslatePoint(new Point(0, 0), Application.Current.MainWindow.Content as FrameworkElement), new Size(target.ActualWidth, target.ActualHeight));
-            var rect2 = new Rect(windhost.TranslatePoint(new Point(0, 0), Application.Current.MainWindow.Content as FrameworkElement), new Size(windhost.ActualWidth, windhost.ActualHeight));
+            var rect1 = new Rect(target.PointToScreen(new Point(0, 0)), target.PointToScreen(new Point(target.ActualWidth, target.ActualHeight)));
+            var rect2 = new Rect(windhost.PointToScreen(new Point(0, 0)), windhost.PointToScreen(new Point(windhost.ActualWidth, windhost.ActualHeight)));
             if (Rect.Intersect(rect1, rect2) != Rect.Empty)
             {
                 Console.WriteLine("Intersect SUCCESSED!");
