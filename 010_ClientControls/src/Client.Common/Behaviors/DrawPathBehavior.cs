@@ -42,6 +42,7 @@ namespace Client.Controls.Behaviors
                     (sender, e) =>
                     {
                         var owner = sender as DrawPathBehavior;
+                        if (owner.AssociatedObject == null) return;
                         if (Boolean.Parse(e.NewValue.ToString()))
                         {
                             owner.Show();
@@ -73,7 +74,7 @@ namespace Client.Controls.Behaviors
         private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
         {
             CalcDashToHidden();
-            if (AutoStart)
+            if (AutoStart || Start)
                 Show();
         }
 
