@@ -14,8 +14,25 @@ namespace Client.Controls.Behaviors
             base.OnAttached();
             var taskbarLocation = TaskBarHelper.GetTaskBarLocation();
             ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null)
+            {
+                AssociatedObject.Loaded += AssociatedObject_Loaded;
+                return;
+            }
             ownerWindow.Loaded += OwnerWindow_Loaded;
            
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null)
+                return;
+            if (ownerWindow.IsLoaded)
+                OwnerWindow_Loaded(null, null);
+            else
+                ownerWindow.Loaded += OwnerWindow_Loaded;
         }
 
         private void OwnerWindow_Loaded(object sender, RoutedEventArgs e)
@@ -87,6 +104,9 @@ namespace Client.Controls.Behaviors
         protected override void OnDetaching()
         {
             base.OnDetaching();
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            if (ownerWindow == null)
+                return;
             ownerWindow.StateChanged -= OwnerWindow_StateChanged;
             ownerWindow.Loaded -= OwnerWindow_Loaded;
         }
