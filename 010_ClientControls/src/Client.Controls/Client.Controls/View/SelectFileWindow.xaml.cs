@@ -269,7 +269,12 @@ namespace TortaTec.View
         /// <param name="e"></param>
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            FileViewModel.Model.Path = this.Model.Path = Directory.GetParent(this.Model.Path).FullName;
+            if (this.Model.Path == "计算机")
+                return;
+            DirectoryInfo parent = Directory.GetParent(this.Model.Path);
+            if (parent == null)
+                return;
+            FileViewModel.Model.Path = this.Model.Path = parent.FullName;
         }
         #endregion
     }
