@@ -19,7 +19,7 @@ namespace TortaTec
                 try
                 {
                     file = new FileInfo(filepath);//获取文件信息
-                    if (file == null)
+                    if (!file.Exists && !Directory.Exists(filepath))
                     {
                         return null;//不存在
                     }
@@ -44,7 +44,7 @@ namespace TortaTec
                 try
                 {
                     FileInfo file = new FileInfo(filepath);//获取文件信息
-                    if (file == null)
+                    if (!file.Exists && !Directory.Exists(filepath))
                     {
                         return FolderBrowserModelType.Other;//不存在
                     }
