@@ -46,6 +46,7 @@ namespace Client.Controls.Controls
         /// </summary>
         protected override void OnValueChanged(double oldValue, double newValue)
         {
+            base.OnValueChanged(oldValue, newValue);
             if (Arc != null)
             {
                 GetBigSB();
