@@ -27,6 +27,8 @@ namespace TortaTec.View
                 if (model != null)
                 {
                     Results.Remove(model);
+                    TmpResults.RemoveAll(t => t.FullName == model.FullName);
+                    TmpOfficeResults.RemoveAll(t => t.FullName == model.FullName);
                 }
             }));
             this.SelectedPathCommand = new RelayCommand(() => { }
@@ -85,7 +87,7 @@ namespace TortaTec.View
             if (model.ResultOfficeFiles != null && model.ResultModelS != null)
             {
                 this.Results = OnlyOfficeFiles ? new ObservableCollection<BrowserModel>(model.ResultOfficeFiles) : new ObservableCollection<BrowserModel>(model.ResultModelS);
-                this.TmpResults = Extensions.DeepCopy(this.Results.ToList());
+                this.TmpResults = Extensions.DeepCopy(model.ResultModelS.ToList());
                 this.TmpOfficeResults = Extensions.DeepCopy(model.ResultOfficeFiles);
             }
         }
@@ -93,6 +95,8 @@ namespace TortaTec.View
         void clear(object sender, RoutedEventArgs e)
         {
             this.Results.Clear();
+            this.TmpResults.Clear();
+            this.TmpOfficeResults.Clear();
         }
         private void listBox_MouseWheel(object sender, MouseWheelEventArgs e)
         {
