@@ -128,75 +128,75 @@ public class Pallette : DependencyObject
     #region Dependency
     // Using a DependencyProperty as the backing store for ESBlurColor.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESBlurColorProperty =
-        DependencyProperty.Register("ESBlurColor", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESBlurColor", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESCloseColor.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESCloseColorProperty =
-        DependencyProperty.Register("ESCloseColor", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESCloseColor", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMainColor.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMainColorProperty =
-        DependencyProperty.Register("ESMainColor", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMainColor", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMaskText.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMaskTextProperty =
-        DependencyProperty.Register("ESMaskText", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMaskText", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMenuForground.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMenuForgroundProperty =
-        DependencyProperty.Register("ESMenuForground", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMenuForground", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMenuOverBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMenuOverBackProperty =
-        DependencyProperty.Register("ESMenuOverBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMenuOverBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFDarkBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFDarkBackProperty =
-        DependencyProperty.Register("ESMFDarkBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFDarkBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFDarkText.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFDarkTextProperty =
-        DependencyProperty.Register("ESMFDarkText", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFDarkText", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFDarkTitle.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFDarkTitleProperty =
-        DependencyProperty.Register("ESMFDarkTitle", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFDarkTitle", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFDoubleNo.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFDoubleNoProperty =
-        DependencyProperty.Register("ESMFDoubleNo", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFDoubleNo", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFSelectedBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFSelectedBackProperty =
-        DependencyProperty.Register("ESMFSelectedBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFSelectedBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESMFText.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESMFTextProperty =
-        DependencyProperty.Register("ESMFText", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESMFText", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESSqureMenuEage.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESSqureMenuEageProperty =
-        DependencyProperty.Register("ESSqureMenuEage", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESSqureMenuEage", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESText.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESTextProperty =
-        DependencyProperty.Register("ESText", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESText", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESWhiteText.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESWhiteTextProperty =
-        DependencyProperty.Register("ESWhiteText", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESWhiteText", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESWindowEnsureBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESWindowEnsureBackProperty =
-        DependencyProperty.Register("ESWindowEnsureBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESWindowEnsureBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESWindowHeaderBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESWindowHeaderBackProperty =
-        DependencyProperty.Register("ESWindowHeaderBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESWindowHeaderBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
 
     // Using a DependencyProperty as the backing store for ESWindowNormalBack.  This enables animation, styling, binding, etc...
     public static readonly DependencyProperty ESWindowNormalBackProperty =
-        DependencyProperty.Register("ESWindowNormalBack", typeof(Color), typeof(Pallette), new PropertyMetadata(null));
+        DependencyProperty.Register("ESWindowNormalBack", typeof(Color), typeof(Pallette), new PropertyMetadata(default(Color)));
     #endregion
 
     private Storyboard colorAnimation;
