@@ -22,19 +22,18 @@ namespace Client.Controls.Behaviors
                 if (arg.NewValue is ToggleButton RB)
                 {
                     ToggleButtonAniBehavior be = sender as ToggleButtonAniBehavior;
-                    if (be.Root != null)
+                    if (be != null)
                     {
-                        RB.Loaded += (sender0, e4) =>
-                          {
                               RB.Checked += (sender2, e2) =>
                               {
-                                  be.CheckStoryboard?.Begin(be.Root);
+                                  if (be.Root != null)
+                                      be.CheckStoryboard?.Begin(be.Root);
                               };
                               RB.Unchecked += (sender3, e3) =>
                               {
-                                  be.UncheckedStoryboard?.Begin(be.Root);
+                                  if (be.Root != null)
+                                      be.UncheckedStoryboard?.Begin(be.Root);
                               };
-                          };
                     }
                 }
 
