@@ -12,109 +12,109 @@ namespace Client.Controls
         #region Dependency PropertyChanged
         public static readonly DependencyProperty ESBlurColorProperty = DependencyProperty.Register(
             "ESBlurColor", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESCloseColorProperty = DependencyProperty.Register(
             "ESCloseColor", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMainColorProperty = DependencyProperty.Register(
             "ESMainColor", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMaskTextProperty = DependencyProperty.Register(
             "ESMaskText", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMenuForgroundProperty = DependencyProperty.Register(
             "ESMenuForground", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMenuOverBackProperty = DependencyProperty.Register(
             "ESMenuOverBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFDarkBackProperty = DependencyProperty.Register(
             "ESMFDarkBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFDarkTextProperty = DependencyProperty.Register(
             "ESMFDarkText", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFDarkTitleProperty = DependencyProperty.Register(
             "ESMFDarkTitle", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFDoubleNoProperty = DependencyProperty.Register(
             "ESMFDoubleNo", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFSelectedBackProperty = DependencyProperty.Register(
             "ESMFSelectedBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESMFTextProperty = DependencyProperty.Register(
             "ESMFText", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESSqureMenuEageProperty = DependencyProperty.Register(
             "ESSqureMenuEage", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESTextProperty = DependencyProperty.Register(
             "ESText", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESWhiteTextProperty = DependencyProperty.Register(
             "ESWhiteText", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESWindowEnsureBackProperty = DependencyProperty.Register(
             "ESWindowEnsureBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESWindowHeaderBackProperty = DependencyProperty.Register(
             "ESWindowHeaderBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         
 
         public static readonly DependencyProperty ESWindowNormalBackProperty = DependencyProperty.Register(
             "ESWindowNormalBack", typeof(Color), typeof(Palette),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Color)));
 
         #endregion
 
