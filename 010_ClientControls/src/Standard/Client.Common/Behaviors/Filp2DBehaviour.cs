@@ -18,6 +18,7 @@ namespace Client.Controls.Behaviors
         {
             this.FirstChild = AssociatedObject.Children[1] as FrameworkElement;
             this.SecondChild = AssociatedObject.Children[2] as FrameworkElement;
+            if (this.ToFilp && this.FirstChild != null && this.SecondChild != null) ToFilpActionTrue();
         }
 
         protected override void OnDetaching()
@@ -53,6 +54,8 @@ namespace Client.Controls.Behaviors
                 new PropertyMetadata(false, (sen, arg) =>
                 {
                     var newValue = Boolean.Parse(arg.NewValue.ToString());
+                    var target = sen as Filp2DBehaviour;
+                    if (target.FirstChild == null || target.SecondChild == null) return;
                     if (newValue)
                     {
                         var behavior = sen as Filp2DBehaviour;
