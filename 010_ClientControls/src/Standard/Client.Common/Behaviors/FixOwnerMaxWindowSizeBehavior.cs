@@ -13,6 +13,20 @@ namespace Client.Controls.Behaviors
             base.OnAttached();
             var taskbarLocation = TaskBarHelper.GetTaskBarLocation();
             ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null)
+            {
+                AssociatedObject.Loaded += AssociatedObject_Loaded;
+                return;
+            }
+            OwnerWindow_StateChanged(null, null);
+            ownerWindow.StateChanged += OwnerWindow_StateChanged;
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            ownerWindow = Window.GetWindow(AssociatedObject);
+            if (ownerWindow == null) return;
             OwnerWindow_StateChanged(null, null);
             ownerWindow.StateChanged += OwnerWindow_StateChanged;
         }
@@ -72,7 +86,9 @@ namespace Client.Controls.Behaviors
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            ownerWindow.StateChanged -= OwnerWindow_StateChanged;
+            AssociatedObject.Loaded -= AssociatedObject_Loaded;
+            if (ownerWindow != null)
+                ownerWindow.StateChanged -= OwnerWindow_StateChanged;
         }
     }
 }
