@@ -130,7 +130,7 @@ namespace Client.Controls.Behaviors
                 {
                     if (Brush == null)
                     {
-                        var backGround = Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush;
+                        var backGround = (Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush).Clone();
                         backGround.Opacity = Opacity;
                         border.Background = backGround;
                     }
@@ -144,7 +144,7 @@ namespace Client.Controls.Behaviors
                 {
                     if (Brush == null)
                     {
-                        var backGround = Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush;
+                        var backGround = (Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush).Clone();
                         backGround.Opacity = Opacity;
                         panel.Background = backGround;
                     }
@@ -158,7 +158,7 @@ namespace Client.Controls.Behaviors
                 {
                     if (Brush == null)
                     {
-                        var backGround = Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush;
+                        var backGround = (Application.Current.Resources.MergedDictionaries[0]["ESWindowNormalBack"] as SolidColorBrush).Clone();
                         backGround.Opacity = Opacity;
                         borderEx.Background = backGround;
                     }
