@@ -94,7 +94,7 @@ namespace Client.Controls.Triggers
                 if (WindowContent is EnsureView) WindowContent = new EnsureView();
                 if (WindowContent is MessageView) WindowContent = new MessageView();
 
-                if ((args as InteractionRequestedEventArgs).Context.Content != null && !isLoaded)
+                if ((args as InteractionRequestedEventArgs).Context.Content != null)
                 {
                     WindowContent.DataContext = (args as InteractionRequestedEventArgs).Context.Content;
                     Objs.Add(WindowContent.DataContext);
@@ -137,10 +137,16 @@ namespace Client.Controls.Triggers
                 newWindow.Content = Content;
                 newWindow.Style = style;
                 newWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                newWindow.Closed += (s, e) =>
+                {
+                    newWindow.Content = null;
+                    if (Content != null) (windowContent.Content as Grid)?.Children.Insert(0, Content);
+                };
                 newWindow.InvalidateVisual();
                 newWindow.Show();
                 newWindow.Activate();
                 newWindow.ShowInTaskbar = false;
+                return;
             }
             base.Invoke(parameter);
         }
