@@ -456,8 +456,31 @@ namespace Client.Service.WcfService
           {
             try
             {
-              typeof(UserConfiguration).GetProperty(pName)
-              .SetValue(UserConfiguration, T[pName].ToString());
+              var prop = typeof(UserConfiguration).GetProperty(pName);
+              object value = T[pName].ToString();
+              if (prop.PropertyType == typeof(double))
+              {
+                value = double.Parse(T[pName].ToString());
+              }
+              else if (prop.PropertyType == typeof(bool))
+              {
+                value = bool.Parse(T[pName].ToString());
+              }
+              else if (prop.PropertyType.BaseType == typeof(Enum))
+              {
+                value = Enum.Parse(prop.PropertyType, T[pName].ToString());
+              }
+              else if (prop.PropertyType == typeof(List<string>))
+              {
+                value = (T[pName] as List<Dictionary<string, object>>).SelectMany((Dictionary<string, object> d) => d.Values).Select((object o) => o.ToString()).ToList();
+              }
+              else if (prop.PropertyType == typeof(Dictionary<string, List<string>>))
+              {
+                var rets2 = T[pName] as Dictionary<string, object>;
+                value = rets2.Keys.ToDictionary(key => key, key => (rets2[key] as List<Dictionary<string, object>>).SelectMany((Dictionary<string, object> yym) => yym.Values).Select((object yyr) => yyr.ToString()).ToList());
+              }
+
+              prop.SetValue(UserConfiguration, value);
             }
             catch (Exception ex2)
             {
@@ -641,7 +664,7 @@ namespace Client.Service.WcfService
         var brushes = GetCustomBrushesByNewDB(oldDBName, UserConfiguration.UserName, yk.ThemeName, yk.ColorName);
         if (brushes != null)
         {
-          SetCustomColors(UserConfiguration.UserName, yk.ThemeName, yk.ColorName, brushes);
+          SetCustomColors(UserConfiguration.UserName, yk.ThemeName, yk.ColorName, brushes).Wait();
         }
       });
     }
@@ -757,19 +780,19 @@ namespace Client.Service.WcfService
         if (validDBs.Count != 0)
         {
           oldDBName = validDBs.ToDictionary(P => P.Version)[
-                         validDBs.Max(F =>
+                         validDBs.OrderBy(F =>
                           {
                             try
                             {
                               Version Vs = new Version(F.Version);
-                              return F.Version;
+                              return Vs;
                             }
                             catch (Exception ex)
                             {
                               Log.Error(ex.Message, ex);
-                              return F.Version;
+                              return new Version();
                             }
-                          })].Path;
+                          }).Last().Version].Path;
           if (!string.IsNullOrEmpty(oldDBName))
           {
             try
@@ -912,7 +935,7 @@ namespace Client.Service.WcfService
     {
       return Task.Run(delegate
       {
-        var customColors = GetCustomColorNamesToString(userName, CacheService.Current.ThemeName);
+        var customColors = STSHelper.FindRecordByNewDB(dataBase, "CustomThemeColor", (string key, Dictionary<string, List<BrushModel>> record) => key == userName + "_" + CacheService.Current.ThemeName)?.Keys.ToList();
         if (customColors == null)
         {
           return source;
@@ -932,7 +955,7 @@ namespace Client.Service.WcfService
           {
             Name = name,
             IsCustom = true,
-            CoreColor = GetCustomBrushes(userName, CacheService.Current.ThemeName, name).First((BrushModel T) => T.Name == "ESMainColor").Value,
+            CoreColor = GetCustomBrushesByNewDB(dataBase, userName, CacheService.Current.ThemeName, name).First((BrushModel T) => T.Name == "ESMainColor").Value,
             IsChecked = (name == CacheService.Current.ColorName)
           });
         });
