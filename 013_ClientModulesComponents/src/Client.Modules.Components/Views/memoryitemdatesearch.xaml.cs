@@ -27,7 +27,8 @@ namespace Client.Modules.Components.Views
             else
             {
                 CalCheck.IsChecked = false;
-                model.MemoryItemDateFrom = Calendar.SelectedDate.Value;
+                if (Calendar.SelectedDate.HasValue)
+                    model.MemoryItemDateFrom = Calendar.SelectedDate.Value;
             }
 
             PrismAsyncHelper.DelayAction(new Action(() =>
@@ -50,7 +51,8 @@ namespace Client.Modules.Components.Views
             else
             {
                 CalCheck.IsChecked = false;
-                model.MemoryItemDateTo = Calendar.SelectedDate.Value;
+                if (Calendar.SelectedDate.HasValue)
+                    model.MemoryItemDateTo = Calendar.SelectedDate.Value;
             }
             PrismAsyncHelper.DelayAction(new Action(() =>
             {
