@@ -615,7 +615,12 @@ namespace Client.Modules.Components.ViewModels
                 PaletteManager styleManager = Application.Current.Resources.MergedDictionaries[0]["paletteManager"] as PaletteManager;
 
                 var propertyInfo = typeof(Pallette).GetProperties().FirstOrDefault(T => T.Name == model.Name);
-                propertyInfo.SetValue(styleManager.Pallette, (Color)ColorConverter.ConvertFromString(TmpBrushModels.First(T => T.Name == model.Name).Value));
+                var tmpBrush = TmpBrushModels.FirstOrDefault(T => T.Name == model.Name);
+                if (tmpBrush == null)
+                {
+                    return;
+                }
+                propertyInfo.SetValue(styleManager.Pallette, (Color)ColorConverter.ConvertFromString(tmpBrush.Value));
             });
 
             ResetAllColorCommand = new RelayCommand(() =>
