@@ -13,6 +13,7 @@ namespace Client.Modules.Components.Views
     public partial class ChatAddress : UserControl
     {
         IDisposable counter;
+        IDisposable propertySubscription;
 
         public ChatAddress()
         {
@@ -24,6 +25,7 @@ namespace Client.Modules.Components.Views
         private void LiveChat_Unloaded(object sender, RoutedEventArgs e)
         {
             counter?.Dispose();
+            propertySubscription?.Dispose();
             ChatAddressViewModel ViewModel = DataContext as ChatAddressViewModel;
             ViewModel.IsLoadedReady = false;
         }
@@ -32,7 +34,8 @@ namespace Client.Modules.Components.Views
         {
             ChatAddressViewModel ViewModel = DataContext as ChatAddressViewModel;
             ViewModel.IsLoadedReady = true;
-            Observable.FromEventPattern<PropertyChangedEventArgs>(ViewModel, nameof(ViewModel.PropertyChanged))
+            propertySubscription?.Dispose();
+            propertySubscription = Observable.FromEventPattern<PropertyChangedEventArgs>(ViewModel, nameof(ViewModel.PropertyChanged))
                 .Where(f => f.EventArgs.PropertyName == nameof(ViewModel.CantRefrensh))
                 .Select(_ => ViewModel.CantRefrensh)
                 .Throttle(TimeSpan.FromSeconds(0))
