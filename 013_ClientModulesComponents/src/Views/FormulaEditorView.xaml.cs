@@ -62,6 +62,7 @@ namespace Client.Modules.Components.ViewModels
             ReplaceCommand = new RelayCommand(() =>
             {
                 CacheService.Current.FindText = FindText;
+                CacheService.Current.ReplaceText = ReplaceText;
                 Client.Common.Base.MessageBase.Notify("ReplaceVirtual", "");
             });
             ReplaceAllCommand = new RelayCommand(() =>
