@@ -55,6 +55,7 @@ namespace Client.Controls.Controls
         /// </summary>
         protected override void OnValueChanged(double oldValue, double newValue)
         {
+            base.OnValueChanged(oldValue, newValue);
             if (Track != null)
             {
                 GetRocketSB();

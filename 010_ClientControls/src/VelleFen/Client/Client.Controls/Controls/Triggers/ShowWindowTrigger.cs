@@ -37,8 +37,8 @@ namespace Client.Controls.Triggers
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             Window window = sender as Window;
-            window.Left = (System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width - window.RenderSize.Width) / 2;
-            window.Top = (System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - window.RenderSize.Height) / 2;
+            window.Left = (SystemParameters.WorkArea.Width - window.RenderSize.Width) / 2;
+            window.Top = (SystemParameters.WorkArea.Height - window.RenderSize.Height) / 2;
             window.Loaded -= Window_Loaded;
         }
         private void Window_Closing(object sender, CancelEventArgs e)
