@@ -64,6 +64,22 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void AnUpdateTakesTheConfigurationOfTheNewestOldDataBase()
+        {
+            // The databases that two earlier versions left, before this version has opened its own.
+            string dbDir = Path.GetDirectoryName(STSHelper.DataBase);
+            foreach (var version in new[] { "9.0.0.0", "10.0.0.0" })
+            {
+                STSHelper.SetRowByNewDB(Path.Combine(dbDir, "TELBEZO" + version + "_Normal.dbl"), "ConfigJson", "ConfigJson", "config of " + version);
+            }
+
+            var config = new LocalClientService().GetConfigJson();
+
+            Assert.Equal("config of 10.0.0.0", config.UserConfiguration);
+            Assert.Equal(Path.Combine(dbDir, "TELBEZO10.0.0.0_Normal.dbl"), config.DBPath);
+        }
+
+        [Fact]
         public void ProcessInfoIsSavedListedAndCleanedOnExit()
         {
             var client = new LocalClientService();
