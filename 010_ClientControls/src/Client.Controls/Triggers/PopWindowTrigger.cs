@@ -66,12 +66,12 @@ namespace Client.Controls.Triggers
 
             var isLoaded = false;
             #region deatial related
-            if ((args as InteractionRequestedEventArgs).Context is ICallBackNotification)//部分Trigger未传参
+            if (args.Context is ICallBackNotification)//部分Trigger未传参
             {
                 //确定绑定数据
-                if ((args as InteractionRequestedEventArgs).Context.Content != null)
+                if (args.Context.Content != null)
                 {
-                    WindowContent.DataContext = (args as InteractionRequestedEventArgs).Context.Content;
+                    WindowContent.DataContext = args.Context.Content;
                     isLoaded = true;
                 }
                 var content = WindowContent as ContentControl;
@@ -84,19 +84,19 @@ namespace Client.Controls.Triggers
                     m.LoadedCommand.Execute(null);
                     isLoaded = true;
                 }
-                ((args as InteractionRequestedEventArgs).Context as ICallBackNotification).Action?.Invoke();
+                (args.Context as ICallBackNotification).Action?.Invoke();
             }
             #endregion
 
             #region extention for message window
-            if (WindowContent is EnsureView || WindowContent is MessageView || (args as InteractionRequestedEventArgs).Context is EnsureNotification)
+            if (WindowContent is EnsureView || WindowContent is MessageView || args.Context is EnsureNotification)
             {
                 if (WindowContent is EnsureView) WindowContent = new EnsureView();
                 if (WindowContent is MessageView) WindowContent = new MessageView();
 
-                if ((args as InteractionRequestedEventArgs).Context.Content != null)
+                if (args.Context.Content != null)
                 {
-                    WindowContent.DataContext = (args as InteractionRequestedEventArgs).Context.Content;
+                    WindowContent.DataContext = args.Context.Content;
                     Objs.Add(WindowContent.DataContext);
                 }
                 var style = WindowStyle;
