@@ -456,31 +456,7 @@ namespace Client.Service.WcfService
           {
             try
             {
-              var prop = typeof(UserConfiguration).GetProperty(pName);
-              object value = T[pName].ToString();
-              if (prop.PropertyType == typeof(double))
-              {
-                value = double.Parse(T[pName].ToString());
-              }
-              else if (prop.PropertyType == typeof(bool))
-              {
-                value = bool.Parse(T[pName].ToString());
-              }
-              else if (prop.PropertyType.BaseType == typeof(Enum))
-              {
-                value = Enum.Parse(prop.PropertyType, T[pName].ToString());
-              }
-              else if (prop.PropertyType == typeof(List<string>))
-              {
-                value = (T[pName] as List<Dictionary<string, object>>).SelectMany((Dictionary<string, object> d) => d.Values).Select((object o) => o.ToString()).ToList();
-              }
-              else if (prop.PropertyType == typeof(Dictionary<string, List<string>>))
-              {
-                var rets2 = T[pName] as Dictionary<string, object>;
-                value = rets2.Keys.ToDictionary(key => key, key => (rets2[key] as List<Dictionary<string, object>>).SelectMany((Dictionary<string, object> yym) => yym.Values).Select((object yyr) => yyr.ToString()).ToList());
-              }
-
-              prop.SetValue(UserConfiguration, value);
+              typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, GetConfigurationValue(typeof(UserConfiguration).GetProperty(pName).PropertyType, T[pName]));
             }
             catch (Exception ex2)
             {
@@ -521,42 +497,7 @@ namespace Client.Service.WcfService
             {
               try
               {
-                if (typeof(UserConfiguration).GetProperty(pName).PropertyType == typeof(double))
-                {
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, double.Parse(T[pName].ToString()));
-                }
-                else if (typeof(UserConfiguration).GetProperty(pName).PropertyType == typeof(bool))
-                {
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, bool.Parse(T[pName].ToString()));
-                }
-                else if (typeof(UserConfiguration).GetProperty(pName).PropertyType.BaseType == typeof(Enum))
-                {
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, Enum.Parse(typeof(UserConfiguration).GetProperty(pName).PropertyType, T[pName].ToString()));
-                }
-                else if (typeof(UserConfiguration).GetProperty(pName).PropertyType == typeof(List<string>))
-                {
-                  var rets = T[pName] as List<Dictionary<string, object>>;
-                  var result2 = rets.SelectMany((Dictionary<string, object> T0) => T0.Values).Select((object T1) => T1.ToString())
-                    .ToList();
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, result2);
-                }
-                else if (typeof(UserConfiguration).GetProperty(pName).PropertyType == typeof(Dictionary<string, List<string>>))
-                {
-                  var rets2 = T[pName] as Dictionary<string, object>;
-                  var result3 = (from key in rets2.Keys
-                                 select new
-                                 {
-                                   Key = key,
-                                   Value = rets2[key] as List<Dictionary<string, object>>
-                                 })
-                    .ToDictionary(YK => YK.Key, YK => (from yyr in YK.Value.SelectMany((Dictionary<string, object> yym) => yym.Values)
-                                                       select yyr.ToString()).ToList());
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, result3);
-                }
-                else
-                {
-                  typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, T[pName].ToString());
-                }
+                typeof(UserConfiguration).GetProperty(pName).SetValue(UserConfiguration, GetConfigurationValue(typeof(UserConfiguration).GetProperty(pName).PropertyType, T[pName]));
               }
               catch (Exception ex)
               {
@@ -606,6 +547,47 @@ namespace Client.Service.WcfService
       }
 
       return result;
+    }
+
+    /// <summary>
+    /// The value of a UserConfiguration property of this type, read from the stored configuration JSON.
+    /// </summary>
+    private static object GetConfigurationValue(Type type, object value)
+    {
+      if (type == typeof(double))
+      {
+        return double.Parse(value.ToString());
+      }
+      else if (type == typeof(bool))
+      {
+        return bool.Parse(value.ToString());
+      }
+      else if (type.BaseType == typeof(Enum))
+      {
+        return Enum.Parse(type, value.ToString());
+      }
+      else if (type == typeof(List<string>))
+      {
+        var rets = value as List<Dictionary<string, object>>;
+        return rets.SelectMany((Dictionary<string, object> T0) => T0.Values).Select((object T1) => T1.ToString())
+          .ToList();
+      }
+      else if (type == typeof(Dictionary<string, List<string>>))
+      {
+        var rets2 = value as Dictionary<string, object>;
+        return (from key in rets2.Keys
+                select new
+                {
+                  Key = key,
+                  Value = rets2[key] as List<Dictionary<string, object>>
+                })
+          .ToDictionary(YK => YK.Key, YK => (from yyr in YK.Value.SelectMany((Dictionary<string, object> yym) => yym.Values)
+                                             select yyr.ToString()).ToList());
+      }
+      else
+      {
+        return value.ToString();
+      }
     }
 
     private static List<string> HandleExtendInfo(Dictionary<string, object> T, UserConfiguration UserConfiguration)
