@@ -22,19 +22,16 @@ namespace Client.Controls.Behaviors
                 if (arg.NewValue is ToggleButton RB)
                 {
                     ToggleButtonAniBehavior be = sender as ToggleButtonAniBehavior;
-                    if (be != null)
+                    RB.Checked += (sender2, e2) =>
                     {
-                              RB.Checked += (sender2, e2) =>
-                              {
-                                  if (be.Root != null)
-                                      be.CheckStoryboard?.Begin(be.Root);
-                              };
-                              RB.Unchecked += (sender3, e3) =>
-                              {
-                                  if (be.Root != null)
-                                      be.UncheckedStoryboard?.Begin(be.Root);
-                              };
-                    }
+                        if (be.Root != null)
+                            be.CheckStoryboard?.Begin(be.Root);
+                    };
+                    RB.Unchecked += (sender3, e3) =>
+                    {
+                        if (be.Root != null)
+                            be.UncheckedStoryboard?.Begin(be.Root);
+                    };
                 }
 
         }));

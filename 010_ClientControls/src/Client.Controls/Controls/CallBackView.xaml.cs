@@ -1,7 +1,6 @@
 using Client.Common.Base;
 using System.Windows;
 using System.Windows.Controls;
-using Screen = System.Windows.Forms.Screen;
 using System.Windows.Media.Animation;
 
 namespace Client.Controls.Controls

@@ -64,7 +64,6 @@ namespace Client.Controls.Triggers
         {
             InteractionRequestedEventArgs args = parameter as InteractionRequestedEventArgs;
 
-            var isLoaded = false;
             #region deatial related
             if (args.Context is ICallBackNotification)//部分Trigger未传参
             {
@@ -72,7 +71,6 @@ namespace Client.Controls.Triggers
                 if (args.Context.Content != null)
                 {
                     WindowContent.DataContext = args.Context.Content;
-                    isLoaded = true;
                 }
                 var content = WindowContent as ContentControl;
                 if (content != null && content.Content != null)
@@ -82,7 +80,6 @@ namespace Client.Controls.Triggers
                 if (WindowContent.DataContext is ViewModelBase m)
                 {
                     m.LoadedCommand.Execute(null);
-                    isLoaded = true;
                 }
                 (args.Context as ICallBackNotification).Action?.Invoke();
             }
