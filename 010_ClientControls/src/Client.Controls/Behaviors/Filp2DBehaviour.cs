@@ -54,16 +54,14 @@ namespace Client.Controls.Behaviors
                 new PropertyMetadata(false, (sen, arg) =>
                 {
                     var newValue = Boolean.Parse(arg.NewValue.ToString());
-                    var target = sen as Filp2DBehaviour;
-                    if (target.FirstChild == null || target.SecondChild == null) return;
+                    var behavior = sen as Filp2DBehaviour;
+                    if (behavior.FirstChild == null || behavior.SecondChild == null) return;
                     if (newValue)
                     {
-                        var behavior = sen as Filp2DBehaviour;
                         behavior.ToFilpActionTrue();
                     }
                     else
                     {
-                        var behavior = sen as Filp2DBehaviour;
                         behavior.ToFilpActionFalse();
                     }
                 }));
