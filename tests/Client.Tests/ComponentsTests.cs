@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Authentication;
 using System.Threading.Tasks;
 using TranslationServer;
@@ -96,6 +97,24 @@ namespace Client.Tests
                 Assert.EndsWith("user=alice", url);
                 await Assert.ThrowsAsync<AuthenticationException>(() => ClientManager.CreateChatUrl(chat.BaseAddress, "alice", "wrong"));
                 await Assert.ThrowsAsync<AuthenticationException>(() => ClientManager.CreateChatUrl(chat.BaseAddress, "bob", "secret1"));
+            }
+        }
+
+        [Fact]
+        public async Task ChatAddressViewShowsTheFetchedChatUrl()
+        {
+            using (var chat = TranslationServer.Program.StartChat(0, Store))
+            {
+                await new LocalClientService().GetUserFlags();
+                // What InitWebRequest makes from the ChatAddress setting when the view loads.
+                typeof(ChatAddressViewModel).GetField("WebAppClient", BindingFlags.NonPublic | BindingFlags.Static)
+                    .SetValue(null, new ChatUrlClient.WebAppClient(chat.BaseAddress, "alice", "secret1"));
+                var view = new ChatAddressViewModel();
+
+                await view.GetUrls();
+
+                Assert.EndsWith("user=alice", view.MyUrl);
+                Assert.Equal(view.MyUrl, view.YourUrl);
             }
         }
 

@@ -397,6 +397,8 @@ namespace Client.Modules.Components.ViewModels
             }
 
             string result = await WebAppClient.CreateChatUrlAsync();
+
+            MyUrl = YourUrl = result;
         }
 
         public async Task UpdateLang()

@@ -466,6 +466,7 @@ namespace Client.Modules.Components.ViewModels
             string sourceCode = CacheService.Current.Flags.FirstOrDefault(T => T.IsSourceLang).LangCode.ToString();
             string targetCode = CacheService.Current.Flags.FirstOrDefault(T => T.IsTargetLang).LangCode.ToString();
             string url = await WebAppClient.CreateChatUrlAsync();
+            MyUrl = YourUrl = url;
         }
 
         public async Task UpdateLang()
