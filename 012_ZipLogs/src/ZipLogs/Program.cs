@@ -30,24 +30,24 @@ namespace ZipLogs
                 Console.ReadKey();
                 return;
             }
-            LogPaths.ForEach(path =>
-            {
-                string t = System.IO.Path.Combine(copytmp, System.IO.Path.GetFileName(path));
-                if (!Directory.Exists(t))
-                {
-                    Directory.CreateDirectory(t);
-                }
-                CopyEntireDir(path, t);
-                WriteLine("Copy Log Paths..."+System.IO.Path.GetFileName(path), ConsoleColor.White, ConsoleColor.Black);
-            });
-            //等待复制全部完成
-            while (!LogPaths.All(path=>Directory.Exists(System.IO.Path.Combine(copytmp, System.IO.Path.GetFileName(path))))) ;
-            if (Directory.Exists(_TargetFileName))
-            {
-                System.IO.File.Delete(_TargetFileName);
-            }
             try
             {
+                LogPaths.ForEach(path =>
+                {
+                    string t = System.IO.Path.Combine(copytmp, System.IO.Path.GetFileName(path));
+                    if (!Directory.Exists(t))
+                    {
+                        Directory.CreateDirectory(t);
+                    }
+                    CopyEntireDir(path, t);
+                    WriteLine("Copy Log Paths..."+System.IO.Path.GetFileName(path), ConsoleColor.White, ConsoleColor.Black);
+                });
+                //等待复制全部完成
+                while (!LogPaths.All(path=>Directory.Exists(System.IO.Path.Combine(copytmp, System.IO.Path.GetFileName(path))))) ;
+                if (Directory.Exists(_TargetFileName))
+                {
+                    System.IO.File.Delete(_TargetFileName);
+                }
                 if (File.Exists(_TargetFileName))
                 {
                     File.Delete(_TargetFileName);
